@@ -1,0 +1,12 @@
+namespace BrariRio.ClientAPI
+{
+    using Thrift.Protocol;
+
+    public interface IGameMessageCracker
+    {
+        /// <summary>
+        /// obj is passed along with msg to whatever handles that message type.
+        /// </summary>
+        void dispatch(TBase msg, object obj);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using GAFMasterSpace;
+
+public class GAFCacheAssetsManager
+{
+	public GAFCacheAssetsManager ()
+	{
+	}
+}

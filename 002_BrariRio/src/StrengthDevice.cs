@@ -1,0 +1,68 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Boosts nearby devices: Oil scales cooling time by damage percent, other types multiply damage by
+/// this device's damage.
+/// </summary>
+public class StrengthDevice : BaseMonoBehaviour {
+    public enum StrengthenType {
+        Electric,
+        Miner,
+        Metal,
+        Oil
+    }
+    private Obstacle _obs;
+    private Zombie beAttack;
+    public StrengthenType strengthenType;
+    private List<Obstacle> _obstacles = null;
+    private List<Obstacle> _effectObstacles;
+
+    void Awake() {
+        _effectObstacles = new List<Obstacle>();
+        _obstacles = MapData.instance.obstacles;
+        _obs = GetComponent<Obstacle>();
+        // Undoes the boost on destruction, but with a 90 unit range rather than attackRegion, so
+        // they must agree for the undo to match.
+        _obs.delegateOnDestroy = () => {
+            foreach (Obstacle obs in _effectObstacles) {
+                if (obs == null) {
+                    continue;
+                }
+                if (strengthenType == StrengthenType.Oil) {
+                    if (Vector2.Distance(Position, obs.Position) < 90) {
+                        obs.coolingTime /= (_obs.damage / 100f);
+                    }
+                } else {
+                    if (Vector2.Distance(Position, obs.Position) < 90) {
+                        obs.damage /= _obs.damage;
+                    }
+                }
+            }
+        };
+    }
+
+    void Start() {
+        Strengthen();
+    }
+
+    /// <summary>
+    /// Only devices already in the effect list are touched; this class never adds to it.
+    /// </summary>
+    private void Strengthen() {
+        foreach (Obstacle obs in _effectObstacles) {
+            if (obs == null) {
+                continue;
+            }
+            if (strengthenType == StrengthenType.Oil) {
+                if (Vector2.Distance(Position, obs.Position) < _obs.attackRegion) {
+                    obs.coolingTime *= (_obs.damage / 100f);
+                }
+            } else {
+                if (Vector2.Distance(Position, obs.Position) < _obs.attackRegion) {
+                    obs.damage *= _obs.damage;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data or behaviour of its own.
+/// </summary>
+public class ZombieBlood : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset type with no data of its own.
+/// </summary>
+public class ZombiePort : ScriptableObject
+{
+}
