@@ -1,11 +1,8 @@
-using com.lantevan.util.animation;
 using com.lantevan.title;
 using com.lantevan.shop;
 using UnityEngine;
-using com.lantevan.tilemap;
 using System.Collections;
 using System.Collections.Generic;
-using com.lantevan.gaf;
 
 /// <summary>
 /// One card in the achievement list: shows the current star tier's target, progress and reward, and

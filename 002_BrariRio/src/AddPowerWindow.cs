@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using com.lantevan.mission;
 using UnityEngine;
-using com.lantevan.util.animation;
 using com.lantevan.shop;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GAF.Core;
 using System;
-using Wooga.Coroutines;
 
 
 public class Boss0 : BaseMonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.lantevan.facebook;
 /// <summary>
 /// logon选择界面
 /// </summary>

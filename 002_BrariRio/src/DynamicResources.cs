@@ -4,9 +4,6 @@ using System;
 
 using UnityEngine;
 using Lantevan.common;
-using Lantevan.Util;
-using Lantevan.Http;
-using Lantevan.Http.Imp;
 using LitJson;
 
 public class DynamicResources

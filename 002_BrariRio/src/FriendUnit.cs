@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.lantevan.crazystar;
-using com.lantevan.crazystar.com.google.amazon;
 
 /// <summary>
 /// One friend row in the list: name, level label and avatar.

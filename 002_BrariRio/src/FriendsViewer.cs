@@ -1,6 +1,4 @@
 using UnityEngine;
-using CrazyStar.HttpUtils;
-using com.lantevan.crazystar.com.google.android.gms.plus;
 using System.Collections.Generic;
 
 /// <summary>

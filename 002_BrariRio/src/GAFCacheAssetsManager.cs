@@ -1,5 +1,4 @@
 using UnityEngine;
-using GAFMasterSpace;
 
 public class GAFCacheAssetsManager
 {

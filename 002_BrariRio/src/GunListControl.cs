@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using VikingCrewTools.UI;
-using GameSetting.Gun;
 
 public class GunListControl : MonoBehaviour{
 	public GameObject gunItemPreafb;

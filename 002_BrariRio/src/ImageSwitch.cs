@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CrazyStar.HttpUtils;
 using com.lantevan.Friend;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Script.Serialize;
 using System;
 
 [RequireComponent(typeof(Zombie))]

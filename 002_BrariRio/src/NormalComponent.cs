@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Assets.Script.Serialize;
 using System;
 
 /// <summary>

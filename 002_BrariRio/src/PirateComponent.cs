@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Script.Serialize;
 
 /// <summary>
 /// A pirate walks like a normal zombie with obstacle search enabled.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.stars.ui;
 
 /// <summary>
 /// 取名界面

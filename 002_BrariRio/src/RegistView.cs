@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.stars.ui;
 
 /// <summary>
 /// Sign-up view; ImageIndex and UserName are read by whoever handles the OK click.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.lantevan.shop;
 using System.Collections.Generic;
-using Assets.Scripts.Launcher;
 
 /// <summary>
 /// The shop window; kept across scene loads and created on demand.

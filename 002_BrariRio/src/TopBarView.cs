@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using com.lantevan.shop;
-using com.lantevan.util.animation;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using com.lantevan.title;

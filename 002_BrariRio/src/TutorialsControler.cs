@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Static tutorial state: a main step (_currStep) and a sub-step within it (_smallStep) that

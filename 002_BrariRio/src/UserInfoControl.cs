@@ -1,5 +1,4 @@
 using UnityEngine;
-using VikingCrewTools.UI;
 
 public class UserInfoControl : MonoBehaviour {
 	Sprite _photo;

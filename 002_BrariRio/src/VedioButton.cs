@@ -1,5 +1,4 @@
 using System;
-using ires;
 using System.Collections;
 using UnityEngine;
 using System.Security.Cryptography;

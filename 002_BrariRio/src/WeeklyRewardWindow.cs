@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using com.stars.ui;
 
 /// <summary>
 /// Singleton window showing seven daily login rewards; the current day's bonus is granted once per

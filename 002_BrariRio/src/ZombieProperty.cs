@@ -2,12 +2,6 @@ using System.Collections.Generic;
 
 
 
-public enum GiftType
-{
-    COIN,//金币
-    GEMS,//钻石
-    GIFT_BOX//礼盒
-}
 
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Collections.Generic;
 
 using Thrift.Protocol;
-using Thrift.Serialization;
 
 using BrariRio.API;
 using BrariRio.Message;

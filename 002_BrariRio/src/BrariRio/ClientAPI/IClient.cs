@@ -2,7 +2,7 @@ namespace BrariRio.ClientAPI
 {
 
     using System;
-    using Thrift.Protocol;
+    using global::Thrift.Protocol;
 
     /// <summary>
     /// Thrift-level client: it takes TBase objects instead of byte arrays.

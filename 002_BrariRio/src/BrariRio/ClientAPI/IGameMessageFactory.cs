@@ -1,6 +1,6 @@
 namespace BrariRio.ClientAPI
 {
-    using Thrift.Protocol;
+    using global::Thrift.Protocol;
 
     public interface IGameMessageFactory
     {

@@ -1,0 +1,19 @@
+using Thrift.Protocol;
+
+namespace com.lantevan.Friend
+{
+    public class RequestBattleCompanion : TBase
+    {
+        public void Read(TProtocol iprot)
+        {
+            TProtocolUtil.Skip(iprot, TType.Struct);
+        }
+
+        public void Write(TProtocol oprot)
+        {
+            oprot.WriteStructBegin(new TStruct("RequestBattleCompanion"));
+            oprot.WriteFieldStop();
+            oprot.WriteStructEnd();
+        }
+    }
+}

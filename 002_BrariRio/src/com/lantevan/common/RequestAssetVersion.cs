@@ -1,0 +1,42 @@
+using Thrift.Protocol;
+
+namespace com.lantevan.common
+{
+    public class RequestAssetVersion : TBase
+    {
+        public OS Os { get; set; }
+
+        public void Read(TProtocol iprot)
+        {
+            iprot.ReadStructBegin();
+            while (true)
+            {
+                TField field = iprot.ReadFieldBegin();
+                if (field.Type == TType.Stop)
+                {
+                    break;
+                }
+                if (field.ID == 1 && field.Type == TType.I32)
+                {
+                    Os = (OS)iprot.ReadI32();
+                }
+                else
+                {
+                    TProtocolUtil.Skip(iprot, field.Type);
+                }
+                iprot.ReadFieldEnd();
+            }
+            iprot.ReadStructEnd();
+        }
+
+        public void Write(TProtocol oprot)
+        {
+            oprot.WriteStructBegin(new TStruct("RequestAssetVersion"));
+            oprot.WriteFieldBegin(new TField("Os", TType.I32, 1));
+            oprot.WriteI32((int)Os);
+            oprot.WriteFieldEnd();
+            oprot.WriteFieldStop();
+            oprot.WriteStructEnd();
+        }
+    }
+}

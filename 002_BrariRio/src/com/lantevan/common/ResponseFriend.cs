@@ -1,0 +1,19 @@
+using Thrift.Protocol;
+
+namespace com.lantevan.common
+{
+    public class ResponseFriend : TBase
+    {
+        public void Read(TProtocol iprot)
+        {
+            TProtocolUtil.Skip(iprot, TType.Struct);
+        }
+
+        public void Write(TProtocol oprot)
+        {
+            oprot.WriteStructBegin(new TStruct("ResponseFriend"));
+            oprot.WriteFieldStop();
+            oprot.WriteStructEnd();
+        }
+    }
+}

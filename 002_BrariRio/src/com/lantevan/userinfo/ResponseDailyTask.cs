@@ -1,0 +1,19 @@
+using Thrift.Protocol;
+
+namespace com.lantevan.userinfo
+{
+    public class ResponseDailyTask : TBase
+    {
+        public void Read(TProtocol iprot)
+        {
+            TProtocolUtil.Skip(iprot, TType.Struct);
+        }
+
+        public void Write(TProtocol oprot)
+        {
+            oprot.WriteStructBegin(new TStruct("ResponseDailyTask"));
+            oprot.WriteFieldStop();
+            oprot.WriteStructEnd();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// Stands in for the Thrift 0.9 C# runtime.
+namespace Thrift.Protocol
+{
+    public struct TField
+    {
+        public TField(string name, TType type, short id) : this()
+        {
+            Name = name;
+            Type = type;
+            ID = id;
+        }
+
+        public string Name { get; set; }
+
+        public TType Type { get; set; }
+
+        public short ID { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stands in for the Thrift 0.9 C# runtime.
+namespace Thrift.Protocol
+{
+    public struct TStruct
+    {
+        public TStruct(string name) : this()
+        {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+    }
+}
