@@ -395,6 +395,9 @@ namespace UnityEngine
 		/// <summary>The touches Input reports during the next frame only.</summary>
 		public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
+		/// <summary>A key (the phone's back key is Escape) pressed during the next frame only.</summary>
+		public static void PressKey(KeyCode key) { Input.PressKey(key); }
+
 		public static Touch MakeTouch(int fingerId, Vector2 screenPosition, TouchPhase phase)
 		{
 			return new Touch { fingerId = fingerId, position = screenPosition, phase = phase };

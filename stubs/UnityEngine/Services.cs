@@ -46,8 +46,8 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	/// <summary>Touches come from the host (EngineHost.SetTouches) for one frame; the mouse follows
-	/// the first touch, as on a phone.</summary>
+	/// <summary>Touches and key presses come from the host (EngineHost) for one frame; the mouse
+	/// follows the first touch, as on a phone.</summary>
 	public static class Input
 	{
 		static Touch[] _touches = new Touch[0];
@@ -61,16 +61,18 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && _touches.Any(t => t.phase == TouchPhase.Began); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && _touches.Any(t => t.phase == TouchPhase.Ended); }
 		public static bool GetMouseButton(int button) { return button == 0 && _touches.Any(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled); }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
+		static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
+		public static bool GetKeyDown(KeyCode key) { return _keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return _keysDown.Contains(key); }
+		public static bool GetKey(KeyCode key) { return _keysDown.Contains(key); }
+		internal static void PressKey(KeyCode key) { _keysDown.Add(key); }
 
 		internal static void SetTouches(Touch[] touches)
 		{
 			_touches = touches ?? new Touch[0];
 			if (_touches.Length > 0) _mouse = _touches[0].position;
 		}
-		internal static void EndFrame() { _touches = new Touch[0]; }
+		internal static void EndFrame() { _touches = new Touch[0]; _keysDown.Clear(); }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Menu = 319 }

@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Job 29: touches reach TouchableObjects through TouchManager.DispatchEvent, which Camera2D.LateUpdate calls.</summary>
+	public class TouchTests
+	{
+		static TouchableObject Target(string name, float z, List<string> events, bool consumeDown = true)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.position = new Vector3(0, 0, z);
+			TouchableObject touchable = go.AddComponent<TouchableObject>();
+			touchable.rectangle.Size = new Vector2(100, 100);
+			touchable.SetDownEvent(() => { events.Add(name + ":down"); return consumeDown; });
+			touchable.SetUpEvent(() => events.Add(name + ":up"));
+			touchable.SetClickEvent(() => events.Add(name + ":click"));
+			return touchable;
+		}
+
+		[Fact]
+		public void TouchThatBeginsAndEndsInsideGetsDownUpAndClick()
+		{
+			Frames.NewScene();
+			Frames.Camera();
+			List<string> events = new List<string>();
+			Target("button", 0, events);
+			EngineHost.Step();
+
+			Frames.Touch(TouchPhase.Began, 10, -20);
+			Assert.Equal(new[] { "button:down" }, events);
+			Frames.Touch(TouchPhase.Ended, 10, -20);
+			Assert.Equal(new[] { "button:down", "button:up", "button:click" }, events);
+
+			// A touch that begins outside the bounds reaches nothing.
+			events.Clear();
+			Frames.Touch(TouchPhase.Began, 300, 0);
+			Frames.Touch(TouchPhase.Ended, 300, 0);
+			Assert.Empty(events);
+		}
+
+		[Fact]
+		public void TouchThatMovesOutGetsUpAndNoClick()
+		{
+			Frames.NewScene();
+			Frames.Camera();
+			List<string> events = new List<string>();
+			Target("button", 0, events);
+			EngineHost.Step();
+
+			Frames.Touch(TouchPhase.Began, 0, 0);
+			Frames.Touch(TouchPhase.Moved, 200, 0);
+			Assert.Equal(new[] { "button:down", "button:up" }, events);
+			Frames.Touch(TouchPhase.Ended, 200, 0);
+			Assert.Equal(new[] { "button:down", "button:up" }, events);
+		}
+
+		[Fact]
+		public void DownHandlerReturningTrueKeepsTheTouchFromTheObjectBehind()
+		{
+			Frames.NewScene();
+			Frames.Camera();
+			List<string> events = new List<string>();
+			Target("behind", 0, events);
+			Target("front", -1, events);
+			EngineHost.Step();
+
+			Frames.Touch(TouchPhase.Began, 0, 0);
+			Frames.Touch(TouchPhase.Ended, 0, 0);
+			Assert.Equal(new[] { "front:down", "front:up", "front:click" }, events);
+
+			// A front handler that returns false lets the touch through to the object behind.
+			Frames.NewScene();
+			Frames.Camera();
+			events.Clear();
+			Target("behind", 0, events);
+			Target("front", -1, events, consumeDown: false);
+			EngineHost.Step();
+			Frames.Touch(TouchPhase.Began, 0, 0);
+			Frames.Touch(TouchPhase.Ended, 0, 0);
+			Assert.Contains("behind:click", events);
+			Assert.Contains("front:click", events);
+		}
+	}
+}
