@@ -13,7 +13,9 @@ public class Camera2D : SingletonMonoBehaviour<Camera2D>
 		public enum FitType
 		{
 				Crop,
-				Scale
+				Scale,
+				// The game's names: Root and keep-ratio-out stretch the design to the screen, Full shows it whole.
+				Root = Scale, Full = Crop, FIT_SIZE_BY_KEEP_RATIO_OUT = Scale
 		}
 	
 		void Awake ()

@@ -12,7 +12,11 @@ public class SpriteAnimation : BaseMonoBehaviour {
 
     public enum PlayMode {
         Normal = 0,
-        StopQueue = 1
+        StopQueue = 1,
+        kForward = Normal,
+        Forward = Normal,
+        Once = Normal,
+        Continue = Normal
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ public class TextMeshWrapper : MonoBehaviour {
 		Left,
 		Middle,
 		Right,
+		left = Left, Center = Middle, center = Middle, right = Right,
 	}
 
 	public enum VerticalAlign{

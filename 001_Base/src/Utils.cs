@@ -111,4 +111,14 @@ public static class Utils {
 	{
 		obj.transform.localPosition = new Vector3 (pos.x, pos.y, obj.transform.localPosition.z);
 	}
+
+	private static int lastUUID = 0;
+
+	/// <summary>
+	/// Ids that pair a reply with its request: each call in this process gets the next number.
+	/// </summary>
+	public static uint getLongUUID()
+	{
+		return (uint)System.Threading.Interlocked.Increment(ref lastUUID);
+	}
 }

@@ -103,7 +103,7 @@ public class AchievementItem : MonoBehaviour
 
         // Only gold gets the gold icon and colour; every other reward id falls through to the
         // second icon.
-        if(_data.rewardId[_level] == (int)CommodityType.Gold)
+        if(_data.rewardId[_level] == (int)CommodityType.Coin)
         {
             rewardIcon.SetImageRegion(icons[0]);
             rewardAmount.GetComponent<TextMeshWrapper>().Color = new Color(1.0f, 206.0f/255.0f, 128.0f/255.0f, 1f);

@@ -288,7 +288,7 @@ public class AnimationForCoroutine:MonoBehaviour
                 
                 num = i;
             }
-            else if (length < textSprite.CalculateWidth(num,i-num))
+            else if (length < textSprite.CalculateWidth(num,i-num,0))
             {
                 if (Char.IsWhiteSpace(characters[i]))
                 {

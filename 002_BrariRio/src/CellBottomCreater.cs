@@ -41,7 +41,7 @@ public class CellBottomCreater : BaseMonoBehaviour
         // vertical, 2 and 3 horizontal.
         arrows[0].touchableObject.SetDownEvent
             (
-                delegate
+                delegate()
                 {
                     this._wapper.obstacleCreater.selected = true;
                     this._wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
@@ -53,7 +53,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             );
         arrows[1].touchableObject.SetDownEvent
             (
-                delegate
+                delegate()
                 {
                     this._wapper.obstacleCreater.selected = true;
                     this._wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
@@ -63,7 +63,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             );
         arrows[2].touchableObject.SetDownEvent
             (
-                delegate
+                delegate()
                 {
                     this._wapper.obstacleCreater.selected = true;
                     this._wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
@@ -73,7 +73,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             );
         arrows[3].touchableObject.SetDownEvent
             (
-                delegate
+                delegate()
                 {
                     this._wapper.obstacleCreater.selected = true;
                     this._wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
@@ -82,7 +82,7 @@ public class CellBottomCreater : BaseMonoBehaviour
                 }
             );
 
-        arrows[0].touchableObject.SetClickEvent(delegate
+        arrows[0].touchableObject.SetClickEvent(delegate()
         {
             SoundManager.GetInstance().Play("button", 1);
             // Steps are 32 vertically and 28 horizontally; 28 matches the cell width used in
@@ -96,7 +96,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             }
         });
 
-        arrows[1].touchableObject.SetClickEvent(delegate
+        arrows[1].touchableObject.SetClickEvent(delegate()
         {
             SoundManager.GetInstance().Play("button", 1);
             Utils.Move(obstacleWrapper, 0, -32);
@@ -106,7 +106,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             }
         });
 
-        arrows[2].touchableObject.SetClickEvent(delegate
+        arrows[2].touchableObject.SetClickEvent(delegate()
         {
             SoundManager.GetInstance().Play("button", 1);
             Utils.Move(obstacleWrapper, -28, 0);
@@ -116,7 +116,7 @@ public class CellBottomCreater : BaseMonoBehaviour
             }
         });
 
-        arrows[3].touchableObject.SetClickEvent(delegate
+        arrows[3].touchableObject.SetClickEvent(delegate()
         {
             SoundManager.GetInstance().Play("button", 1);
             Utils.Move(obstacleWrapper, 28, 0);

@@ -49,7 +49,7 @@ public static class ConstantData
             for (var i = 0; i < st.FrameCount; i++)
             {
                 StackFrame sf = st.GetFrame(i);
-                Debug.Log("High up the call stack, Method: " + sf.GetFileName() + ":" + sf.GetMethod() + ":" + sf.GetFileLineNumber());
+                UnityEngine.Debug.Log("High up the call stack, Method: " + sf.GetFileName() + ":" + sf.GetMethod() + ":" + sf.GetFileLineNumber());
             }
         }
     }

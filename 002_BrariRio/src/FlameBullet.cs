@@ -69,7 +69,7 @@ public class FlameBullet : Bullet
                 if ((p.x - _targetW - transform.up.x * (p.y - (POSTION_Y * MapData.scale)) / transform.up.y) * (p.x + _targetW - transform.up.x * (p.y - (POSTION_Y * MapData.scale)) / transform.up.y) < 0)
                 {
                     ShowHitCollision(p, false);
-                    _zombieList[i].Hurt(damage, BeAttackType.Flame, GameEnum.HurtSource.Gun);
+                    _zombieList[i].Hurt(damage, BeAttackType.Flame, HurtSource.Gun);
                  
                     hurt = true;
                    

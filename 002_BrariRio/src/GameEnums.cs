@@ -16,6 +16,7 @@ public enum CampType
     friend = 0,
     Neutral = 1,
     Enemy = 2,
+    Hero = friend,
 }
 
 /// <summary>
@@ -29,6 +30,7 @@ public enum CellStatus
     Enemy = 3,
     Building = 4,
     Trap = 5,
+    Using = Friend,
 }
 
 public enum DefenceType
@@ -45,6 +47,7 @@ public enum DeviceProperty
     Fire_Rate = 2,
     Effect = 3,
     Max_Amount = 4,
+    Max_HP = Hit_Points,
 }
 
 /// <summary>
@@ -78,6 +81,11 @@ public enum DevicesType
     None = 20,
     IceObstacle = 201,
     MetalChip = 203,
+    // DevicePropertyInfo's names for devices 2 to 5 (the device screens show devices 1 to 5).
+    Tripwires = Cannon,
+    Ward = Inferno,
+    Turret = Scorpion,
+    MachineGunner = Ztrap,
 }
 
 public enum GAFAssetType
@@ -140,6 +148,7 @@ public enum GunProperty
     Reload = 2,
     ClipSize = 3,
     Range = 4,
+    Category = 5,
 }
 
 /// <summary>
@@ -211,6 +220,16 @@ public enum NeedCheckType
     Buy = 1,
     Upgrade = 2,
     Equip = 3,
+}
+
+/// <summary>
+/// Compared with Obstacle.type: fault obstacles (the player's own) take no flame or laser damage,
+/// and bullets fly over road ones (the neutral ground trap).
+/// </summary>
+public static class ObstacleType
+{
+    public const CampType fault = CampType.friend;
+    public const CampType road = CampType.Neutral;
 }
 
 public enum PageState
@@ -376,6 +395,17 @@ public enum ZombieRegion
 /// <summary>
 /// Null is 0, so an unset target means none.
 /// </summary>
+/// <summary>
+/// Values of Zombie.zombieStatus: walking to the wall, attacking at the front, dead.
+/// </summary>
+public static class ZombieStatus
+{
+    public const int walking = Zombie.NORMAL;
+    public const int forward = Zombie.ATTACK;
+    public const int done = Zombie.DEAD;
+    public const int die = Zombie.DEAD;
+}
+
 public enum ZombieTarget
 {
     Null = 0,

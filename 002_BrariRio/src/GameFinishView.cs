@@ -292,7 +292,7 @@ public class GameFinishView : BaseMonoBehaviour
         homeButton.isTouchAble = false;
         nextButton.isTouchAble = false;
 
-        TopBarView.instance.Show();
+        TopBarView.instance.Show(true);
         iTween.MoveFrom(homeButton.gameObject,
             iTween.Hash("y", -300, "time", 0.5f, "ignoretimescale", true));
         iTween.MoveFrom(nextButton.gameObject,

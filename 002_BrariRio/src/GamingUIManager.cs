@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEnum;
 
 /// <summary>
 /// Drives one battle: starts the fight, detects win or death, offers a paid revive, fails combo

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameEnum;
 
 /// <summary>
 /// Reads its stats from the gun data and upgrade levels, spends energy per shot and fires a bullet
@@ -54,9 +53,6 @@ public class Gun : BaseMonoBehaviour
     private float _lastBulletTime;
 
 
-    /// <summary>
-    /// Upgrade levels in the order damage, fire rate, clip size, reload, range.
-    /// </summary>
     private int[] _level = new int[5];
 
     private float _minFireEnergy = 20f;
@@ -100,8 +96,8 @@ public class Gun : BaseMonoBehaviour
         // throws.
         damage = gunPropertyData.upgradePropertyValue[GunProperty.Damage][_level[0]];
         fireRate = gunPropertyData.upgradePropertyValue[GunProperty.Fire_Rate][_level[1]];
-        clipSize = gunPropertyData.upgradePropertyValue[GunProperty.ClipSize][_level[2]];
-        reloadRate = gunPropertyData.upgradePropertyValue[GunProperty.Reload][_level[3]];
+        clipSize = gunPropertyData.upgradePropertyValue[GunProperty.ClipSize][_level[3]];
+        reloadRate = gunPropertyData.upgradePropertyValue[GunProperty.Reload][_level[2]];
         range = gunPropertyData.upgradePropertyValue[GunProperty.Range][_level[4]];
         ammoCost = gunPropertyData.ammoCost;
         _offset = gunPropertyData.offset;

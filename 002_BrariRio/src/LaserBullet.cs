@@ -105,7 +105,7 @@ public class LaserBullet : Bullet
 
                 if (!_hasMadeDamage)
                 {
-                    _zombieList[i].Hurt(damage, BeAttackType.Laser, GameEnum.HurtSource.Gun);
+                    _zombieList[i].Hurt(damage, BeAttackType.Laser, HurtSource.Gun);
                     _hasMadeDamage = true;
                 }
 

@@ -62,7 +62,7 @@ public class LevelUpUI : MonoBehaviour {
 		InitialLevelUpUI (coinsAmount);
 		yield return new WaitForSeconds (0.5f);
 
-		yield return StartCoroutine (gratsText.gameObject.StarFlashIn (2, 0.3f));
+		yield return StartCoroutine (AnimationForCoroutine.StarFlashIn (gratsText.gameObject, 2, 0.3f));
 		SoundManager.GetInstance ().Play ("level_up", 1);
 		iTween.ShakePosition (gameObject, new Vector3 (0, 10, 0), 0.3f);
 		levelUpLight.gameObject.SetActive (true);

@@ -24,19 +24,19 @@ public class LikeWindowControl : MonoBehaviour {
 		noButton.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.REMIND_ME;
 		
 		rateButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
 				Application.OpenURL("https://www.social.example/zombie-game-page");
 			});
 		
 		laterButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
 				Hide();
 			});
 		
 		noButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
 // Setting haveLiked and saving it stops this popup from being offered again.
 PlayerPrefControler.haveLiked = 1;

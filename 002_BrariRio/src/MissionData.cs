@@ -105,7 +105,7 @@ public class MissionData
 
             // Region 14 is the last one; past it, the unlocked region stays at 14 and the current
             // task is not moved.
-            if (unlockRegion >= 14)
+            if (unlockRegion > 14)
             {
                 unlockRegion = 14;
             }

@@ -34,7 +34,7 @@ public class MissionUIView : MonoBehaviour
         
         MissionUIControler.delegateOnCheckPower += GoToCheckPower;
         goButton.SetClickEvent(
-            delegate
+            delegate()
                 {
                     // Reward missions need raid attempts left; otherwise a tip is shown and no
                     // battle starts.
@@ -213,11 +213,10 @@ public class MissionUIView : MonoBehaviour
                                                 regionName.text =
                                                     MissionData.GetRegionName(GameGlobal.currentRegion);
 
-                                                // The last digit of the unlocked key ID is its index
-                                                // for indexes below 10; under 4 the key series is
-                                                // forced.
+                                                // The last two digits of the unlocked key ID are
+                                                // its index; under 4 the key series is forced.
                                                 if (MissionData.GetUnlockedKeyIDByRegion(
-                                                    GameGlobal.currentRegion)%10 < 4) // No currentMission
+                                                    GameGlobal.currentRegion)%100 < 4) // No currentMission
                                                 {
                                                     MissionUIControler.SelectMissionBySeries (
                                                        MissionSeriesType.Key_Mission);

@@ -131,7 +131,7 @@ public class NetworkCenter
 	public static void Connect()
 	{
 		
-		if(_client==null)
+		if(!_enable)
 		{
 			
 			_enable=true;
@@ -1524,7 +1524,7 @@ public class NetworkCenter
 	
 	public static void OfferwallComplete(OfferwallType type, int amount, string spId)
 	{
-		if (type == OfferwallType.Currency)
+		if (type == OfferwallType.Tapjoy)
 		{
 			UserInformation.AddResource(CommodityType.Coin, amount);
 		}

@@ -26,13 +26,13 @@ public class PowerTipsUI : MonoBehaviour
     void Awake()
     {
         _checkButtonText = checkButton.transform.FindChild("Text").GetComponent<NativeTextSprite>();
-        tipsWrapper.SetDownEvent(delegate
+        tipsWrapper.SetDownEvent(delegate()
         {
             tipsWrapper.gameObject.SetActive(false);
             return false;
         });
 
-        checkButton.SetClickEvent(delegate
+        checkButton.SetClickEvent(delegate()
         {
             tipsWrapper.gameObject.SetActive(false);
             MissionUIControler.CheckPower();
@@ -160,7 +160,7 @@ public class PowerTipsUI : MonoBehaviour
             // The index is copied so each click handler keeps its own index and not the loop
             // variable.
             int temp = i;
-            o.SetClickEvent(delegate
+            o.SetClickEvent(delegate()
             {
                 SoundManager.GetInstance().Play("select_task");
                 checkButton.gameObject.SetActive(!isPowerOk);

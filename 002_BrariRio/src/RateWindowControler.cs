@@ -25,7 +25,7 @@ public class RateWindowControler : MonoBehaviour {
 		noButton.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.REMIND_ME;
 		
 		rateButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
 				Application.OpenURL("https://store.example/apps/details?id=com.example.zombiegame");
                 DataAnalysis.RateClick("Rate");
@@ -37,14 +37,14 @@ public class RateWindowControler : MonoBehaviour {
 			});
 		
 		laterButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
                 DataAnalysis.RateClick("Later");
 				Hide();
 			});
 		
 		noButton.SetClickEvent(
-			delegate {
+			delegate() {
 				SoundManager.GetInstance().Play("button", 1.0f);
 PlayerPrefControler.haveRated = 1;
 				PlayerPrefControler.SavePrefs();
@@ -53,7 +53,7 @@ PlayerPrefControler.haveRated = 1;
 			});
 		
 		emailButton.SetClickEvent(
-			delegate {
+			delegate() {
 				StaticData.SendEmail();
 			});
 		

@@ -15,7 +15,7 @@ public class RetryButton : BaseMonoBehaviour {
 			ShaderAssetManager.ChangeSpriteShader(sprite, ShaderName.UnlitTransparentVertexColor);
 			touchableObject.isTouchAble = true;
 		}
-		touchableObject.SetClickEvent(delegate {
+		touchableObject.SetClickEvent(delegate() {
 			TutorialsControler.SetSmallStep(0);
 			int cost = GamingLevelData.currentLevelData.wpCost;
 			// 如果没有能量而点击重试

@@ -14,13 +14,13 @@ public class SettingController : MonoBehaviour {
         // called.
         HomeUIController.delegateSetBackButton += SetBackVisiable;
 		backButton.SetClickEvent(
-							           delegate {
+							           delegate() {
 			SoundManager.GetInstance().Play("back",1.0f);
 			HomeUIController.Back();
 									});
 		
 		settingButton.SetClickEvent(
-			delegate {
+			delegate() {
 			SoundManager.GetInstance().Play("button",1.0f);
 			SettingWindow.GetInstance().Show();
 			

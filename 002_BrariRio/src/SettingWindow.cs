@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.lantevan.transport.http;
 using Lantevan.Transport;
 
 /// <summary>

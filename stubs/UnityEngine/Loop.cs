@@ -377,7 +377,22 @@ namespace UnityEngine
 	{
 		public static float frameTime = 1f / 30f;
 
-		public static void Step() { Loop.Step(frameTime); }
+		/// <summary>When true, Step keeps pace with the wall clock (frameTime a frame), as a player
+		/// does; when false, frames run as fast as they can.</summary>
+		public static bool realTime;
+		static readonly System.Diagnostics.Stopwatch _clock = System.Diagnostics.Stopwatch.StartNew();
+		static double _nextFrame;
+
+		public static void Step()
+		{
+			if (realTime)
+			{
+				double wait = _nextFrame - _clock.Elapsed.TotalSeconds;
+				if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+				_nextFrame = Math.Max(_nextFrame, _clock.Elapsed.TotalSeconds - frameTime) + frameTime;
+			}
+			Loop.Step(frameTime);
+		}
 
 		public static void RunFrames(int count) { for (int i = 0; i < count; i++) Step(); }
 

@@ -85,6 +85,7 @@ namespace UnityEngine
 		public TextAsset() { }
 		internal TextAsset(string name, byte[] bytes) { this.name = name; _bytes = bytes; }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(_bytes ?? new byte[0]); } }
+		public override string ToString() { return text; }
 		public byte[] bytes { get { return _bytes; } }
 	}
 
@@ -94,7 +95,7 @@ namespace UnityEngine
 	{
 		public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null (prefabs are not written, so a prefab loads as null here).");
 			GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (source == null)
 			{

@@ -1,0 +1,6 @@
+/// <summary>
+/// The zombie spawn spots of a battle, by index.
+/// </summary>
+public class GameMap {
+	public ZombieSpotInfo[] spots;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Lantevan.Transport
+{
+    public class AdsPackage
+    {
+        public List<GameAdBanner> ads;
+    }
+}
