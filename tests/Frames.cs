@@ -29,6 +29,26 @@ namespace Tests
 			return camera2D;
 		}
 
+		static bool _serverStarted;
+
+		/// <summary>Starts the server stand-in in this process, once (the hosts line of .ci/run points
+		/// the game's hosts at 127.0.0.1).</summary>
+		public static void StartServer()
+		{
+			if (_serverStarted) return;
+			_serverStarted = true;
+			GameServer.Program.Start();
+		}
+
+		/// <summary>Frames at the wall clock's pace until the condition holds, for work that waits on
+		/// sockets and threads; false when the seconds ran out first.</summary>
+		public static bool WaitFor(System.Func<bool> condition, float seconds = 10)
+		{
+			EngineHost.realTime = true;
+			try { return EngineHost.RunUntil(condition, (int)(seconds / EngineHost.frameTime)); }
+			finally { EngineHost.realTime = false; }
+		}
+
 		public static void Touch(TouchPhase phase, float worldX, float worldY)
 		{
 			EngineHost.SetTouches(EngineHost.MakeTouch(0, new Vector2(640 + worldX, 360 + worldY), phase));

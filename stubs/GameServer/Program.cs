@@ -11,11 +11,17 @@ namespace GameServer
         public const int VersionPort = 8181;
         public const int WebCachePort = 57777;
 
-        public static void Main()
+        /// <summary>Starts every service in the background (the tests start them this way).</summary>
+        public static WebApplication Start()
         {
             GameService.Start(GamePort);
-            WebApplication web = WebServices.Start(VersionPort, WebCachePort);
             // The ad server (8080) is started here once it is written.
+            return WebServices.Start(VersionPort, WebCachePort);
+        }
+
+        public static void Main()
+        {
+            WebApplication web = Start();
             Console.WriteLine("GameServer listening on 127.0.0.1: game " + GamePort + ", version " + VersionPort + ", webcache " + WebCachePort);
             // Runs until Ctrl+C or SIGTERM; standard input is not read.
             web.WaitForShutdown();
