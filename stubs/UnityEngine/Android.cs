@@ -1,5 +1,6 @@
 // Stand-in for Unity's Android bridge: there is no Java behind it. A call does nothing and returns
-// its type's default, so no listener is ever called back, unless a caller invokes a proxy itself.
+// its type's default (for a Java object, an empty one with nothing behind it), so no listener is
+// ever called back, unless a caller invokes a proxy itself.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -13,12 +14,13 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 		public string className { get; private set; }
 		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
+		public FieldType Get<FieldType>(string fieldName) { return Default<FieldType>(); }
 		public void Set<FieldType>(string fieldName, FieldType val) { }
-		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(); }
+		static T Default<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
 		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }
