@@ -37,7 +37,9 @@ namespace Tests
 		{
 			if (_serverStarted) return;
 			_serverStarted = true;
-			GameServer.Program.Start();
+			// A server stand-in already listening on these ports (the README's start) serves as well.
+			try { GameServer.Program.Start(); }
+			catch (System.Exception e) { System.Console.WriteLine("Server stand-in not started here: " + e.Message); }
 		}
 
 		/// <summary>Frames at the wall clock's pace until the condition holds, for work that waits on

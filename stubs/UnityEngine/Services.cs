@@ -98,8 +98,9 @@ namespace UnityEngine
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 
-	/// <summary>The project's folders: found from the working folder or the program's folder
-	/// upwards (the one holding 002_BrariRio), or named by UNITY_PROJECT_PATH.</summary>
+	/// <summary>The project's folders: named by UNITY_PROJECT_PATH, else found from the working
+	/// folder or the program's folder upwards (the one holding 002_BrariRio), else where this
+	/// assembly was built from.</summary>
 	static class ProjectPaths
 	{
 		static string _root;
@@ -113,7 +114,9 @@ namespace UnityEngine
 				foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 					for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 						if (Directory.Exists(Path.Combine(d.FullName, "002_BrariRio"))) return _root = d.FullName;
-				return _root = Directory.GetCurrentDirectory();
+				var built = typeof(ProjectPaths).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+					.Cast<System.Reflection.AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == "ProjectRoot");
+				return _root = built != null ? built.Value : Directory.GetCurrentDirectory();
 			}
 		}
 	}
@@ -162,7 +165,16 @@ namespace UnityEngine
 			Loop.Quit();
 		}
 		public static void RegisterLogCallback(LogCallback handler) { _logCallback = handler; }
-		internal static void Logged(string condition, string stack, LogType type) { LogCallback cb = _logCallback; if (cb != null) cb(condition, stack, type); }
+		// As in Unity, a log written inside the callback does not call the callback again.
+		[ThreadStatic] static bool _inLogCallback;
+		internal static void Logged(string condition, string stack, LogType type)
+		{
+			LogCallback cb = _logCallback;
+			if (cb == null || _inLogCallback) return;
+			_inLogCallback = true;
+			try { cb(condition, stack, type); }
+			finally { _inLogCallback = false; }
+		}
 
 		/// <summary>Scenes are not written: the level loaded is empty, but for the objects kept by
 		/// DontDestroyOnLoad. The load takes effect at the end of the frame.</summary>
