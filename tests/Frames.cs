@@ -14,6 +14,8 @@ namespace Tests
 		{
 			EngineHost.Reset();
 			EngineHost.SetScreenSize(1280, 720);
+			// A scene change turns touches off until its loading screen turns them on again.
+			TouchManager.SetAllTouchAble(true);
 		}
 
 		/// <summary>A 1280x720 Camera2D at the origin, so a world point (x, y) is screen (640 + x, 360 + y).</summary>

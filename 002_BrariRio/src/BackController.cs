@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The device back key: the open window's back event first, the pause menu in a battle, else
+/// The device back key: nothing while GameGlobal.isBackEnable is off (a tutorial guide or a rate
+/// window is up), else the open window's back event first, the pause menu in a battle, else
 /// Home's Back. The boot object adds it, so it lives across scenes.
 /// </summary>
 public class BackController : MonoBehaviour
@@ -23,6 +24,10 @@ public class BackController : MonoBehaviour
 
 	public static void OnBackKey()
 	{
+		if (!GameGlobal.isBackEnable)
+		{
+			return;
+		}
 		if (_backEvent != null)
 		{
 			Action backEvent = _backEvent;

@@ -2,17 +2,19 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The BootStrap scene's boot object: prefs, the boot then the common bundles, the version check,
-/// the connection, sign-in and the request for Home. Where the scene holds an ImeLoginWindow, that
-/// window signs the player in and asks for the next scene itself.
+/// The BootStrap scene's boot object: the log file, prefs, the boot then the common bundles, the
+/// version check, the connection, sign-in and the request for Home. Where the scene holds an
+/// ImeLoginWindow, that window signs the player in and asks for the next scene itself.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
 	private IEnumerator Start()
 	{
 		DontDestroyOnLoad(gameObject);
+		LogCollector.init();
 		gameObject.AddComponent<MainThreadRunner>();
 		gameObject.AddComponent<BackController>();
+		gameObject.AddComponent<TimeController>();
 		PlayerPrefControler.LoadPrefs();
 
 		yield return SceneController.LoadBootAssets(null);

@@ -64,7 +64,7 @@ public class GunListControl : MonoBehaviour{
 						mainGunList.list.container[j].GetComponent<GunShowItem>().SetColor(new Color(155f/255f,155f/255f,155f/255));
 					}
 					gun.GetComponent<GunShowItem>().SetColor(new Color(244f/255f,244f/255f,244f/255f));
-					
+					delegateClickGunItem((GunType)gunType);
 				};
 				gun.transform.parent=mainGunList.transform;
 				// Items are spaced 170 units apart from y = 190: index 0 at 190, 1 at 20, 2 at
@@ -83,6 +83,7 @@ public class GunListControl : MonoBehaviour{
 						subGunList.list.container[j].GetComponent<GunShowItem>().SetColor(new Color(155f/255f,155f/255f,155f/255));
 					}
 					gun.GetComponent<GunShowItem>().SetColor(new Color(244f/255f,244f/255f,244f/255f));
+					delegateClickGunItem((GunType)gunType);
 				};
 				gun.transform.parent=subGunList.transform;
 				gun.transform.localPosition=new Vector3(0,190-170*subIndex,10);

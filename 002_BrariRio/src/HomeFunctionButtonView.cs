@@ -13,6 +13,7 @@ public class HomeFunctionButtonView : MonoBehaviour
 	public GameObject emailClose;
 
 	private void Awake(){
+		giftButton.SetClickEvent(()=>StartCoroutine(ShowEmail()));
 		loginRewardButton.SetClickEvent(()=>{
 			LogonRewardView.GetInstance().Show();
 			// The mail icon is open only if LogonRewardView.Show set the state to LogonReward;

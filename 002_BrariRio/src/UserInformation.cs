@@ -252,7 +252,8 @@ public class UserInformation
     }
 
     /// <summary>
-    /// Catches up war point refill and device production for passSeconds spent offline.
+    /// Catches up war point refill and device production for passSeconds: the time spent offline
+    /// at login, then each second TimeController counts while the game runs.
     /// </summary>
     public static void initialTime(int passSeconds)
     {
@@ -293,9 +294,9 @@ public class UserInformation
                         //剩余制造时间
                         device.LeftTime -= passSeconds;
 
-                        // Integer division of the elapsed time by produceTime gives the number of
-                        // units finished.
-                        device.Amount += (int)(passSeconds / produceTime);
+                        // A unit is finished each time the time left passes a multiple of
+                        // produceTime: 250 s left, 20 s passed and produceTime 120 finish one.
+                        device.Amount += Mathf.CeilToInt((device.LeftTime + passSeconds) / produceTime) - Mathf.CeilToInt(device.LeftTime / produceTime);
 
                         HomeUIController.UpdateDeviceAmount((DevicesType)(i + 1));
                     }
@@ -432,11 +433,15 @@ public class UserInformation
         TopBarView.instance.CheckAchievement();
     }
 
+    /// <summary>
+    /// Moves up one star and refreshes the achievement list's card, which would otherwise still
+    /// offer the star the banner paid.
+    /// </summary>
     public static void ClaimAchievement(AchievementType type)
     {
-        // Moves up one star.
         achievementList[(int)type].StarLevel++;
         achievementList[(int)type].HasClaimed = false;
+        HomeUIController.RefreshAchievement(type);
     }
 
     public static int GetDeviceLevel(DevicesType type)

@@ -30,6 +30,7 @@ public class WeaponUIControl : MonoBehaviour
 	/// </summary>
 	public void Init()
 	{
+		gunList.delegateClickGunItem = HomeUIController.SelectGun;
 		gunList.InitGunList();
 		chooseControl.delegateWeaponChoose = ShowList;
 		buyCoinsButton.SetClickEvent((TouchWrapper obj) =>

@@ -320,8 +320,8 @@ public class Zombie : BaseMonoBehaviour
             // The combo uses the stored beAttackType field, while the counters below use the
             // parameter from this hit.
             ComboViewer.GetInstance().ShowCombo((GunCategory)_beAttackType);
-            // Only kills from HurtSource.Others count toward kill totals and achievements.
-            if (hurtSource == HurtSource.Others)
+            // Only gun kills count toward the kills by gun and their achievements.
+            if (hurtSource == HurtSource.Gun)
             {
                 NoticeAndActivityData.killZombieAmountByGun[(int)beAttackType]++;
 

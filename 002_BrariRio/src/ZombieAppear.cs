@@ -65,7 +65,7 @@ public class ZombieAppear
         switch (spot.zombieDirection)
         {
             case ZombieDirection.DirectionDown:
-                row--;
+                row++;
                 break;
             case ZombieDirection.DirectionRight:
                 column--;

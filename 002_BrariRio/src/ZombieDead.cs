@@ -76,6 +76,7 @@ public class ZombieDead : MonoBehaviour {
             ZombieSystemManager.instance.targetIndexDic.Remove(zombie);
 
             NoticeAndActivityData.killZombieTotalAmount ++;
+            GameGlobal.killZombieAmount++;
 
 			UserInformation.AddAchievement(AchievementType.KillZombie,1);
 			// Each kill adds the general achievement plus at most one per-type achievement.

@@ -13,7 +13,7 @@ namespace GameServer
     public static class GameService
     {
         static readonly com.lantevan.zenribex.MessageFactory factory = new com.lantevan.zenribex.MessageFactory();
-        static readonly Players players = new Players(Path.Combine(AppContext.BaseDirectory, "data", "players.txt"));
+        public static readonly Players players = new Players(Path.Combine(AppContext.BaseDirectory, "data", "players.txt"));
 
         public static void Start(int port)
         {

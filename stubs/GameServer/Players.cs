@@ -1,8 +1,9 @@
-// Stands in for the game server's player records: ids, bound accounts, gifts, daily tasks and missions.
+// Stands in for the game server's player records: ids, bound accounts, gifts, daily tasks, missions and purchase checks.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using com.lantevan.common;
+using com.lantevan.gun;
 using com.lantevan.iap;
 using com.lantevan.logon;
 using com.lantevan.mission;
@@ -24,6 +25,10 @@ namespace GameServer
         readonly Dictionary<int, HashSet<string>> claimedGifts = new Dictionary<int, HashSet<string>>();
         readonly Dictionary<string, int> dailyTasks = new Dictionary<string, int>();
         readonly Dictionary<int, HashSet<int>> wonTasks = new Dictionary<int, HashSet<int>>();
+        readonly HashSet<string> consumedOrders = new HashSet<string>();
+        static readonly HashSet<string> paidOrders = new HashSet<string>();
+        readonly Dictionary<int, bool> notifications = new Dictionary<int, bool>();
+        readonly Dictionary<int, HashSet<int>> boughtGuns = new Dictionary<int, HashSet<int>>();
 
         public Players(string file)
         {
@@ -63,6 +68,12 @@ namespace GameServer
                         return Bind(r);
                     case SocialLike r:
                         return new SocialLikeResponse { Url = "http://server.example/social/" + r.Type };
+                    case RequestSetNotification r:
+                        notifications[r.Uid] = r.Open;
+                        return new ResponseStatus { RetCode = 0 };
+                    case RequestBuyGun r:
+                        SetOf(boughtGuns, r.UserId).Add(r.GunId);
+                        return new ResponseStatus { RetCode = 0 };
                     case RequestGetEventState:
                         // No sale runs and no gift is ever sent to a player here.
                         return new ResponseEventState { GemsDiscount = false, GiftCount = 0 };
@@ -74,7 +85,10 @@ namespace GameServer
                         dailyTasks[task] = value + r.IncValue;
                         return new ResponseUpdateDailyTaskStatus { TaskID = r.TaskID, CurrValue = value + r.IncValue };
                     case RequestFinishBattle r:
-                        if (r.IsSuccess)
+                        // A win counts only with the game's checksum: kills, combo, hit rate and
+                        // ultra skills summed, modulo 256.
+                        FinishRequestData d = r.FinishData ?? new FinishRequestData();
+                        if (r.IsSuccess && d.CheckSum == (d.ZombieKills + d.ComboCount + d.HitRate + d.UltraSkillCount) % 256)
                         {
                             SetOf(wonTasks, r.UserId).Add(r.TaskId);
                         }
@@ -86,19 +100,76 @@ namespace GameServer
                     case RequestUpdateWP r:
                         return new ResponseWithStatus { Result = uidByGuid.ContainsValue(r.UserId) };
                     case RequestVerifyIAP r:
-                        return Unverified((r.ParaList ?? new List<VerifyPara>()).ConvertAll(p => p.OrderId));
+                        return Verify((r.ParaList ?? new List<VerifyPara>()).ConvertAll(p => p.OrderId), r.IsBuy);
                     case VRequestVerifyAmazonIAB r:
-                        return Unverified((r.ParaList ?? new List<VVerifyAmazon>()).ConvertAll(p => p.ReceiptId));
+                        return Verify((r.ParaList ?? new List<VVerifyAmazon>()).ConvertAll(p => p.ReceiptId), false);
                     default:
                         return new ResponseStatus { RetCode = 0 };
                 }
             }
         }
 
-        // No purchase is ever verified here: every receipt is answered Invalid.
-        static ResponseVerifyIAP Unverified(List<string> orderIds)
+        /// <summary>The push-notification setting a player sent last, or null if he never sent one.</summary>
+        public bool? NotificationOf(int uid)
         {
-            return new ResponseVerifyIAP { ResultList = orderIds.ConvertAll(id => new VerifyResult { OrderId = id, Result = IAPResult.Invalid }) };
+            lock (this)
+            {
+                return notifications.TryGetValue(uid, out bool open) ? open : null;
+            }
+        }
+
+        /// <summary>Whether the player has won the task (RequestFinishBattle).</summary>
+        public bool HasWon(int uid, int taskId)
+        {
+            lock (this)
+            {
+                return SetOf(wonTasks, uid).Contains(taskId);
+            }
+        }
+
+        /// <summary>Whether the player has bought the gun (RequestBuyGun).</summary>
+        public bool HasBought(int uid, int gunId)
+        {
+            lock (this)
+            {
+                return SetOf(boughtGuns, uid).Contains(gunId);
+            }
+        }
+
+        /// <summary>
+        /// Billing's side, reachable only from code in this process: a test that answered the
+        /// phone's billing as paid tells the server the order is paid. No request sets it.
+        /// </summary>
+        public static void MarkPaid(string orderId)
+        {
+            lock (paidOrders)
+            {
+                paidOrders.Add(orderId);
+            }
+        }
+
+        /// <summary>
+        /// An order is Invalid unless MarkPaid named it; a paid one is Valid until its consume
+        /// (isBuy false) has been verified once, and AlreadyUsed after that.
+        /// </summary>
+        ResponseVerifyIAP Verify(List<string> orderIds, bool isBuy)
+        {
+            return new ResponseVerifyIAP { ResultList = orderIds.ConvertAll(id =>
+            {
+                IAPResult result = IAPResult.Invalid;
+                lock (paidOrders)
+                {
+                    if (id != null && paidOrders.Contains(id))
+                    {
+                        result = consumedOrders.Contains(id) ? IAPResult.AlreadyUsed : IAPResult.Valid;
+                    }
+                }
+                if (result == IAPResult.Valid && !isBuy)
+                {
+                    consumedOrders.Add(id);
+                }
+                return new VerifyResult { OrderId = id, Result = result };
+            }) };
         }
 
         int UidOf(string guid)

@@ -48,7 +48,9 @@ namespace GameServer
                 await r.Body.CopyToAsync(body);
                 string path = CachePath(r.Query["pkg"], r.Query["key"]);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
-                File.WriteAllBytes(path, body.ToArray());
+                // Written aside then moved, so a GET never reads a half-written value.
+                File.WriteAllBytes(path + ".part", body.ToArray());
+                File.Move(path + ".part", path, true);
                 return Results.Ok();
             }).RequireHost(cache);
             app.MapGet("/webcache", (HttpRequest r) =>

@@ -1,7 +1,9 @@
 // Stand-in for Unity's Android bridge: there is no Java behind it. A call does nothing and returns
 // its type's default (for a Java object, an empty one with nothing behind it), so no listener is
-// ever called back, unless a caller invokes a proxy itself.
+// ever called back, unless a caller invokes a proxy itself. The proxies (listeners, and runnables
+// wrapped as Unity wraps them) handed to Java are kept for the host (EngineHost.javaProxies).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -11,12 +13,31 @@ namespace UnityEngine
 
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; Hand(args); }
 		public string className { get; private set; }
-		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
+		public void Call(string methodName, params object[] args) { Hand(args); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args)
+		{
+			Hand(args);
+			object value;
+			return answers != null && answers.TryGetValue(methodName, out value) ? (ReturnType)value : Default<ReturnType>();
+		}
+		public void CallStatic(string methodName, params object[] args) { Hand(args); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Hand(args); return Default<ReturnType>(); }
+
+		/// <summary>What a host-made object's Call answers by method name (EngineHost.JavaObject).</summary>
+		internal Dictionary<string, object> answers;
+		internal static readonly List<AndroidJavaProxy> handed = new List<AndroidJavaProxy>();
+		static void Hand(object[] args)
+		{
+			if (args == null) return;
+			lock (handed)
+				foreach (object arg in args)
+				{
+					if (arg is AndroidJavaRunnable) handed.Add(new AndroidJavaRunnableProxy((AndroidJavaRunnable)arg));
+					else if (arg is AndroidJavaProxy) handed.Add((AndroidJavaProxy)arg);
+				}
+		}
 		public FieldType Get<FieldType>(string fieldName) { return Default<FieldType>(); }
 		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(); }
@@ -45,6 +66,14 @@ namespace UnityEngine
 			if (m == null) throw new Exception("No such proxy method: " + methodName);
 			return m.Invoke(this, args) as AndroidJavaObject;
 		}
+	}
+
+	/// <summary>Unity hands an AndroidJavaRunnable to Java as a java.lang.Runnable proxy.</summary>
+	class AndroidJavaRunnableProxy : AndroidJavaProxy
+	{
+		readonly AndroidJavaRunnable _run;
+		public AndroidJavaRunnableProxy(AndroidJavaRunnable run) : base("java.lang.Runnable") { _run = run; }
+		public void run() { _run(); }
 	}
 }
 

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -85,6 +86,7 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly Dictionary<string, byte[]> _texts = new Dictionary<string, byte[]>();
+		internal readonly Dictionary<string, Object> _objects = new Dictionary<string, Object>();
 		bool _unloaded;
 
 		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
@@ -113,12 +115,15 @@ namespace UnityEngine
 
 		public bool Contains(string name) { return _texts.ContainsKey(name); }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
-		/// <summary>A text entry is a TextAsset; art the bundle lacks is a blank placeholder; a prefab
-		/// or a text it lacks is null, as Unity gives null.</summary>
+		/// <summary>A text entry is a TextAsset; an object the host put in (EngineHost.AddAsset) is
+		/// itself; art the bundle lacks is a blank placeholder; a prefab or a text it lacks is null, as
+		/// Unity gives null.</summary>
 		public Object Load(string name, Type type)
 		{
 			if (_unloaded) return null;
 			byte[] text;
+			Object asset;
+			if (_objects.TryGetValue(name, out asset) && type.IsInstanceOfType(asset)) return asset;
 			if (_texts.TryGetValue(name, out text) && (type == typeof(Object) || type == typeof(TextAsset))) return new TextAsset(name, text);
 			return Assets.Blank(type, name);
 		}
@@ -133,7 +138,9 @@ namespace UnityEngine
 
 	static class Assets
 	{
-		/// <summary>A blank placeholder for art, null for anything else (prefabs, texts).</summary>
+		/// <summary>A blank placeholder for art, null for anything else (prefabs, texts). A blank
+		/// ScriptableObject holds its art as a saved one does: a blank for each serialized art field
+		/// left empty, one in an array (a TextureRegion its material, with a texture).</summary>
 		public static Object Blank(Type type, string name)
 		{
 			Object o = null;
@@ -141,8 +148,20 @@ namespace UnityEngine
 			else if (type == typeof(AudioClip)) o = new AudioClip();
 			else if (type == typeof(Font)) o = new Font();
 			else if (type == typeof(Shader)) o = new Shader();
-			else if (type == typeof(Material)) o = new Material((Shader)null);
-			else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) o = ScriptableObject.CreateInstance(type);
+			else if (type == typeof(Material)) o = new Material((Shader)null) { mainTexture = new Texture2D(1, 1) };
+			else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+			{
+				o = ScriptableObject.CreateInstance(type);
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					Type art = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+					Object blank = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(o) == null && art != type ? Blank(art, name) : null;
+					if (blank == null) continue;
+					Array one = Array.CreateInstance(art, 1);
+					one.SetValue(blank, 0);
+					f.SetValue(o, f.FieldType.IsArray ? one : (object)blank);
+				}
+			}
 			if (o != null) o.name = Path.GetFileName(name);
 			return o;
 		}

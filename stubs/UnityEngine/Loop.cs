@@ -420,15 +420,33 @@ namespace UnityEngine
 
 		public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
+		/// <summary>Puts into a bundle, under name, an object the host built as the editor would have
+		/// saved it (a prefab: build it inactive, so it stays out of the running scene's messages).</summary>
+		public static void AddAsset(AssetBundle bundle, string name, Object asset) { bundle._objects[name] = asset; }
+
 		/// <summary>The level the game asked for last, or null.</summary>
 		public static string loadedLevel { get { return Application.loadedLevelName; } }
 
 		public static void Quit() { Loop.Quit(); }
 
+		/// <summary>The listeners and runnables the game handed to Java calls, oldest first: the phone
+		/// would call them back; here only the host can (AndroidJavaProxy.Invoke).</summary>
+		public static List<AndroidJavaProxy> javaProxies { get { return AndroidJavaObject.handed; } }
+
+		/// <summary>A Java object as the phone hands one to a listener: Call&lt;T&gt; of each named method
+		/// answers the value after it (pairs: method name, value); other calls answer defaults.</summary>
+		public static AndroidJavaObject JavaObject(string className, params object[] methodsAndValues)
+		{
+			AndroidJavaObject o = new AndroidJavaObject(className) { answers = new Dictionary<string, object>() };
+			for (int i = 0; i + 1 < methodsAndValues.Length; i += 2) o.answers[(string)methodsAndValues[i]] = methodsAndValues[i + 1];
+			return o;
+		}
+
 		/// <summary>Destroys every object and forgets every coroutine, invoke and pending load.</summary>
 		public static void Reset()
 		{
 			Loop.Clear();
+			AndroidJavaObject.handed.Clear();
 			Time.timeScale = 1f;
 			Application.SetLoadedLevel(null);
 		}

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using Lantevan.BannerAd;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Jobs 21, 25 and 28: gift codes and ads against the ad server stand-in, and the log file.</summary>
+	public class AdsTests
+	{
+		/// <summary>The component at path under root, made with its objects the way the prefab holds them.</summary>
+		static T Part<T>(Transform root, string path) where T : Component
+		{
+			Transform t = root;
+			foreach (string name in path.Split('/'))
+			{
+				Transform child = t.Find(name);
+				if (child == null)
+				{
+					child = new GameObject(name).transform;
+					child.parent = t;
+				}
+				t = child;
+			}
+			T c = t.GetComponent<T>();
+			return c != null ? c : t.gameObject.AddComponent<T>();
+		}
+
+		static NativeTextSprite Text(Transform root, string path)
+		{
+			NativeTextSprite text = Part<NativeTextSprite>(root, path);
+			text.font = new Font("Arial");
+			return text;
+		}
+
+		/// <summary>What the SettingWindow and ConfirmWindow prefabs hold for their Awake, with the gift
+		/// window's Get button at the origin.</summary>
+		static SettingWindow Windows()
+		{
+			GameObject confirm = new GameObject("ConfirmWindow");
+			confirm.SetActive(false);
+			ConfirmWindow c = confirm.AddComponent<ConfirmWindow>();
+			c.title = Text(confirm.transform, "Title");
+			c.words = Text(confirm.transform, "Words");
+			c.okButton = Part<TouchableObject>(confirm.transform, "Ok");
+			c.cancelButton = Part<TouchableObject>(confirm.transform, "Cancel");
+			Text(confirm.transform, "Ok/Text");
+			Text(confirm.transform, "Cancel/Text");
+			confirm.SetActive(true);
+
+			GameObject go = new GameObject("SettingWindow");
+			go.SetActive(false);
+			Transform t = go.transform;
+			foreach (string p in new[] { "ExitButton", "MoreGames", "Cancle", "Sound/Button", "Sound/Touch" }) Part<TouchableObject>(t, p);
+			foreach (string p in new[] { "GameInfo", "Health", "GiftButton", "Email" }) Part<BaseButton>(t, p);
+			foreach (string p in new[] { "ExitButton", "MoreGames", "Cancle", "GameInfo", "Health", "GiftButton", "Email", "Sound" }) Text(t, p + "/Text");
+			Text(t, "Sound/Bottom/On");
+			Text(t, "Sound/Bottom/Off");
+			Part<RectMesh>(t, "Email/Icon");
+			Part<Mask>(t, "Mask").transform.localPosition = new Vector3(0, 0, 10);
+			SettingWindow w = go.AddComponent<SettingWindow>();
+			// The gift window dims the settings behind it, and takes the touches that miss its buttons.
+			w.giftWindow = Part<Mask>(t, "GiftWindow").gameObject;
+			w.inputText = Part<UITextInput>(t, "GiftWindow/Input");
+			w.inputText.textSprite = Text(t, "GiftWindow/Input/Text");
+			w.getButton = Part<TouchableObject>(t, "GiftWindow/Get");
+			w.getButton.transform.localPosition = new Vector3(0, 0, -5);
+			w.getButton.rectangle.Size = new Vector2(100, 60);
+			w.closeButton = Part<TouchableObject>(t, "GiftWindow/Close");
+			go.SetActive(true);
+			return w;
+		}
+
+		[Fact]
+		public void GiftCodeTheAdServerKnowsAddsItsCoinsOnce()
+		{
+			Frames.StartServer();
+			Frames.NewScene();
+			Frames.Camera();
+			// A scene change an earlier test started leaves touches off until its loading view ends.
+			TouchManager.SetAllTouchAble(true);
+			new GameObject("MusicManager").AddComponent<AudioSource>().gameObject.AddComponent<MusicManager>();
+			new GameObject("SoundManager").AddComponent<SoundManager>();
+			SettingWindow w = Windows();
+			UserInformation.coins = 100;
+			UserInformation.diamond = 5;
+
+			w.inputText.text = "WELCOME500";
+			ClickGet();
+			Assert.True(Frames.WaitFor(() => !w.giftWindow.activeSelf, 30));
+			Assert.Equal(600, UserInformation.coins);
+			Assert.Equal(5, UserInformation.diamond);
+
+			// The code is spent: the next try fails and the gift window stays open for another code.
+			w.giftWindow.SetActive(true);
+			ClickGet();
+			Assert.True(Frames.WaitFor(() => ConfirmWindow.GetInstance().words.text.Contains(StaticData.textSettings.GIFT_FAILED), 30));
+			Assert.True(w.giftWindow.activeSelf);
+			Assert.Equal(600, UserInformation.coins);
+		}
+
+		static void ClickGet()
+		{
+			Frames.Touch(TouchPhase.Began, 0, 0);
+			Frames.Touch(TouchPhase.Ended, 0, 0);
+		}
+
+		[Fact]
+		public void AdLoaderFillsTheBannerSourceFromTheAdList()
+		{
+			Frames.StartServer();
+			Frames.NewScene();
+			FTBannerAdSource.icons.Clear();
+			FTGameAdLoader.StartLoad(0);
+			Assert.True(Frames.WaitFor(() => FTGameAdLoader.isDone));
+
+			Assert.Equal(new[] { "com.example.zombiefarm", "com.example.tankrush" }, FTBannerAdSource.icons.Select(a => a.packageName));
+			Assert.Equal(new[] { true, false }, FTBannerAdSource.icons.Select(a => a.isBannerBar));
+			Assert.Equal("market://details?id=com.example.tankrush", FTBannerAdSource.icons[1].marketLink);
+			Assert.Equal("com.example.zombiefarm", FTBannerAdSource.featureAd.packageName);
+		}
+
+		[Fact]
+		public void SettingsTextSetsTheAdShares()
+		{
+			Frames.StartServer();
+			Frames.NewScene();
+			FTAdGlobalSetting.LoadSetting();
+			Assert.True(Frames.WaitFor(() => FTAdGlobalSetting.isDone));
+
+			Assert.Equal("YOUR_ADMOB_ID", FTAdGlobalSetting.admobID);
+			Assert.Equal(0.3f, FTAdGlobalSetting.sponsorPer);
+			Assert.Equal("none", FTAdGlobalSetting.customPayload);
+			Assert.Equal(0.2f, FTAdGlobalSetting.applovinPer);
+			Assert.Equal(0.1f, FTAdGlobalSetting.videoInmobiPer);
+		}
+
+		[Fact]
+		public void LogCollectorWritesErrorsAndNotPlainLogsToItsFile()
+		{
+			string marker = Guid.NewGuid().ToString();
+			LogCollector.init();
+			try
+			{
+				Debug.Log("plain " + marker);
+				Debug.LogError("error " + marker);
+			}
+			finally
+			{
+				Application.RegisterLogCallback(null);
+			}
+			string path = Path.Combine(Application.persistentDataPath, "Log", "zombie_evil2_log.txt");
+			using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+			{
+				string[] lines = reader.ReadToEnd().Split('\n').Where(l => l.Contains(marker)).ToArray();
+				Assert.Single(lines);
+				Assert.EndsWith("E: [Error]error " + marker, lines[0].TrimEnd());
+			}
+		}
+	}
+}
