@@ -393,9 +393,6 @@ public enum ZombieRegion
 }
 
 /// <summary>
-/// Null is 0, so an unset target means none.
-/// </summary>
-/// <summary>
 /// Values of Zombie.zombieStatus: walking to the wall, attacking at the front, dead.
 /// </summary>
 public static class ZombieStatus
@@ -406,6 +403,9 @@ public static class ZombieStatus
     public const int die = Zombie.DEAD;
 }
 
+/// <summary>
+/// Null is 0, so an unset target means none.
+/// </summary>
 public enum ZombieTarget
 {
     Null = 0,
