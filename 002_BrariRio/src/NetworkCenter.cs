@@ -1272,7 +1272,7 @@ public class NetworkCenter
         request.UserId = userId;
         request.ProIndex = proIndex;
 
-        request.IsCoinsBuy = true;
+        request.IsCoinsBuy = isCoins;
 
         _client.sendRequest(0, request, delegate(TBase message, object status)
 		                    {

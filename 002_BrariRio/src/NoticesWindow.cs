@@ -62,12 +62,12 @@ public class NoticesWindow : MonoBehaviour
         // separate X and Y rates, the others reuse the X rate for both.
         if (Camera2D.instance.fitType == Camera2D.FitType.FIT_SIZE_BY_KEEP_RATIO_OUT)
         {
-            _rateX = Screen.width / (Camera2D.instance.width);
-            _rateY = Screen.height / Camera2D.instance.height;
+            _rateX = Screen.width / (float)(Camera2D.instance.width);
+            _rateY = Screen.height / (float)Camera2D.instance.height;
         }
         else
         {
-            _rateX = Screen.width / Camera2D.instance.width;
+            _rateX = Screen.width / (float)Camera2D.instance.width;
             _rateY = _rateX;
         }
         InitWebView();

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Android bridge: there is no Java behind it. A call does nothing and returns
 // its type's default (for a Java object, an empty one with nothing behind it), so no listener is
 // ever called back, unless a caller invokes a proxy itself. The proxies (listeners, and runnables
-// wrapped as Unity wraps them) handed to Java are kept for the host (EngineHost.javaProxies).
+// wrapped as Unity wraps them) handed to Java are kept for the host (EngineHost.javaProxies); only
+// the host's answers (EngineHost.JavaObject, EngineHost.JavaStatic) give a call another value.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,10 +24,19 @@ namespace UnityEngine
 			return answers != null && answers.TryGetValue(methodName, out value) ? (ReturnType)value : Default<ReturnType>();
 		}
 		public void CallStatic(string methodName, params object[] args) { Hand(args); }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Hand(args); return Default<ReturnType>(); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+		{
+			Hand(args);
+			object value;
+			lock (staticAnswers)
+				if (!staticAnswers.TryGetValue(className + "." + methodName, out value)) return Default<ReturnType>();
+			return (ReturnType)value;
+		}
 
 		/// <summary>What a host-made object's Call answers by method name (EngineHost.JavaObject).</summary>
 		internal Dictionary<string, object> answers;
+		/// <summary>What a Java class's static method answers, by "class.method" (EngineHost.JavaStatic).</summary>
+		internal static readonly Dictionary<string, object> staticAnswers = new Dictionary<string, object>();
 		internal static readonly List<AndroidJavaProxy> handed = new List<AndroidJavaProxy>();
 		static void Hand(object[] args)
 		{

@@ -442,11 +442,19 @@ namespace UnityEngine
 			return o;
 		}
 
+		/// <summary>What CallStatic&lt;T&gt; of the Java class's method answers from now on, as the phone's
+		/// Java class would (other static calls answer defaults); Reset forgets it.</summary>
+		public static void JavaStatic(string className, string method, object value)
+		{
+			lock (AndroidJavaObject.staticAnswers) AndroidJavaObject.staticAnswers[className + "." + method] = value;
+		}
+
 		/// <summary>Destroys every object and forgets every coroutine, invoke and pending load.</summary>
 		public static void Reset()
 		{
 			Loop.Clear();
 			AndroidJavaObject.handed.Clear();
+			lock (AndroidJavaObject.staticAnswers) AndroidJavaObject.staticAnswers.Clear();
 			Time.timeScale = 1f;
 			Application.SetLoadedLevel(null);
 		}
