@@ -10,27 +10,9 @@ namespace Tests
 	/// <summary>Jobs 21, 25 and 28: gift codes and ads against the ad server stand-in, and the log file.</summary>
 	public class AdsTests
 	{
-		/// <summary>The component at path under root, made with its objects the way the prefab holds them.</summary>
-		static T Part<T>(Transform root, string path) where T : Component
-		{
-			Transform t = root;
-			foreach (string name in path.Split('/'))
-			{
-				Transform child = t.Find(name);
-				if (child == null)
-				{
-					child = new GameObject(name).transform;
-					child.parent = t;
-				}
-				t = child;
-			}
-			T c = t.GetComponent<T>();
-			return c != null ? c : t.gameObject.AddComponent<T>();
-		}
-
 		static NativeTextSprite Text(Transform root, string path)
 		{
-			NativeTextSprite text = Part<NativeTextSprite>(root, path);
+			NativeTextSprite text = Frames.Part<NativeTextSprite>(root, path);
 			text.font = new Font("Arial");
 			return text;
 		}
@@ -44,8 +26,8 @@ namespace Tests
 			ConfirmWindow c = confirm.AddComponent<ConfirmWindow>();
 			c.title = Text(confirm.transform, "Title");
 			c.words = Text(confirm.transform, "Words");
-			c.okButton = Part<TouchableObject>(confirm.transform, "Ok");
-			c.cancelButton = Part<TouchableObject>(confirm.transform, "Cancel");
+			c.okButton = Frames.Part<TouchableObject>(confirm.transform, "Ok");
+			c.cancelButton = Frames.Part<TouchableObject>(confirm.transform, "Cancel");
 			Text(confirm.transform, "Ok/Text");
 			Text(confirm.transform, "Cancel/Text");
 			confirm.SetActive(true);
@@ -53,22 +35,22 @@ namespace Tests
 			GameObject go = new GameObject("SettingWindow");
 			go.SetActive(false);
 			Transform t = go.transform;
-			foreach (string p in new[] { "ExitButton", "MoreGames", "Cancle", "Sound/Button", "Sound/Touch" }) Part<TouchableObject>(t, p);
-			foreach (string p in new[] { "GameInfo", "Health", "GiftButton", "Email" }) Part<BaseButton>(t, p);
+			foreach (string p in new[] { "ExitButton", "MoreGames", "Cancle", "Sound/Button", "Sound/Touch" }) Frames.Part<TouchableObject>(t, p);
+			foreach (string p in new[] { "GameInfo", "Health", "GiftButton", "Email" }) Frames.Part<BaseButton>(t, p);
 			foreach (string p in new[] { "ExitButton", "MoreGames", "Cancle", "GameInfo", "Health", "GiftButton", "Email", "Sound" }) Text(t, p + "/Text");
 			Text(t, "Sound/Bottom/On");
 			Text(t, "Sound/Bottom/Off");
-			Part<RectMesh>(t, "Email/Icon");
-			Part<Mask>(t, "Mask").transform.localPosition = new Vector3(0, 0, 10);
+			Frames.Part<RectMesh>(t, "Email/Icon");
+			Frames.Part<Mask>(t, "Mask").transform.localPosition = new Vector3(0, 0, 10);
 			SettingWindow w = go.AddComponent<SettingWindow>();
 			// The gift window dims the settings behind it, and takes the touches that miss its buttons.
-			w.giftWindow = Part<Mask>(t, "GiftWindow").gameObject;
-			w.inputText = Part<UITextInput>(t, "GiftWindow/Input");
+			w.giftWindow = Frames.Part<Mask>(t, "GiftWindow").gameObject;
+			w.inputText = Frames.Part<UITextInput>(t, "GiftWindow/Input");
 			w.inputText.textSprite = Text(t, "GiftWindow/Input/Text");
-			w.getButton = Part<TouchableObject>(t, "GiftWindow/Get");
+			w.getButton = Frames.Part<TouchableObject>(t, "GiftWindow/Get");
 			w.getButton.transform.localPosition = new Vector3(0, 0, -5);
 			w.getButton.rectangle.Size = new Vector2(100, 60);
-			w.closeButton = Part<TouchableObject>(t, "GiftWindow/Close");
+			w.closeButton = Frames.Part<TouchableObject>(t, "GiftWindow/Close");
 			go.SetActive(true);
 			return w;
 		}
@@ -79,8 +61,6 @@ namespace Tests
 			Frames.StartServer();
 			Frames.NewScene();
 			Frames.Camera();
-			// A scene change an earlier test started leaves touches off until its loading view ends.
-			TouchManager.SetAllTouchAble(true);
 			new GameObject("MusicManager").AddComponent<AudioSource>().gameObject.AddComponent<MusicManager>();
 			new GameObject("SoundManager").AddComponent<SoundManager>();
 			SettingWindow w = Windows();

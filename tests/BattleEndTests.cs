@@ -84,8 +84,8 @@ namespace Tests
 			TopBar();
 			Fight.Build<ComboViewer>("ComboEffect").gameObject.SetActive(true);
 			ConfirmWindow confirm = Fight.Build<ConfirmWindow>("ConfirmWindow");
-			Fight.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
-			Fight.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
+			Frames.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
+			Frames.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
 			confirm.okButton.rectangle.Size = new Vector2(100, 50);
 			confirm.gameObject.SetActive(true);
 			EngineHost.AddAsset(Fight.prefabs, "Local/CommonUI/WarningText", Fight.Build<TipsWordsView>("WarningText").gameObject);
@@ -124,9 +124,9 @@ namespace Tests
 			TopBar();
 			GameFinishView view = Fight.Build<GameFinishView>("GameFinishUI", v => v.gameObject.AddComponent<Mask>());
 			foreach (Component c in new Component[] { view.nextButton, view.homeButton, view.hitRateWrapper.transform, view.taskWrapper.transform, view.comboWrapper.transform })
-				Fight.Part<NativeTextSprite>(c.transform, "Text");
+				Frames.Part<NativeTextSprite>(c.transform, "Text");
 			view.levelUpUI.gameObject.AddComponent<Mask>();
-			Fight.Part<NativeTextSprite>(Fight.Wire(view.levelUpUI).closeButton.transform, "Text");
+			Frames.Part<NativeTextSprite>(Fight.Wire(view.levelUpUI).closeButton.transform, "Text");
 			view.gameObject.SetActive(true);
 			MissionData.unlockRegion = 10;
 			MissionData.missionInfo = new Dictionary<byte, Dictionary<byte, MissionItem>> { { 10, new Dictionary<byte, MissionItem> { { 1, new MissionItem { UnlockIndex = 5 } } } } };

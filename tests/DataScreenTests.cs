@@ -38,12 +38,12 @@ namespace Tests
 			AchievementBarView bar = AchievementBarView.GetInstance();
 			Assert.True(bar.gameObject.activeSelf);
 			EngineHost.RunFrames(40);
-			Tap(bar.claimButton);
+			Frames.Tap(bar.claimButton);
 			Assert.Equal(coins + row.rewardAmount[0], UserInformation.coins);
 			Assert.Equal(1, UserInformation.achievementList[(int)AchievementType.UpgradeWeapon].StarLevel);
 
 			// The list's card no longer offers the star the banner paid.
-			Tap(card.claim);
+			Frames.Tap(card.claim);
 			Assert.Equal(coins + row.rewardAmount[0], UserInformation.coins);
 			Assert.Equal(1, UserInformation.achievementList[(int)AchievementType.UpgradeWeapon].StarLevel);
 		}
@@ -65,7 +65,7 @@ namespace Tests
 				("claim/Text", typeof(NativeTextSprite)), ("claimed/Text", typeof(NativeTextSprite)));
 			item.Init(0);
 			int gems = UserInformation.diamond;
-			Tap(item.claim);
+			Frames.Tap(item.claim);
 			Assert.Equal(gems + row.RewardAmount, UserInformation.diamond);
 			Assert.False(NoticeAndActivityData.CheckTaskFinished());
 		}
@@ -136,14 +136,5 @@ namespace Tests
 			return Build<RewardWindowView>(null, null, ("okButton/Text", typeof(NativeTextSprite)), ("Mask", typeof(Mask)), ("bottomLight", typeof(ParticleSystem)));
 		}
 
-		/// <summary>A tap on the button alone at the front of the screen.</summary>
-		static void Tap(TouchableObject button)
-		{
-			button.transform.position = new Vector3(300, 200, -900);
-			button.rectangle.Size = new Vector2(100, 100);
-			EngineHost.Step();
-			Frames.Touch(TouchPhase.Began, 300, 200);
-			Frames.Touch(TouchPhase.Ended, 300, 200);
-		}
 	}
 }

@@ -65,23 +65,6 @@ namespace Tests
 			return z;
 		}
 
-		/// <summary>The child at path under root (made as needed), with a T on the last one.</summary>
-		public static T Part<T>(Transform root, string path) where T : Component
-		{
-			foreach (string name in path.Split('/'))
-			{
-				Transform next = root.Find(name);
-				if (next == null)
-				{
-					next = new GameObject(name).transform;
-					next.parent = root;
-				}
-				root = next;
-			}
-			T c = root.GetComponent<T>();
-			return c != null ? c : root.gameObject.AddComponent<T>();
-		}
-
 		/// <summary>T on an inactive object, its fields set and then wired.</summary>
 		public static T Build<T>(string name, Action<T> set = null) where T : Component
 		{
@@ -104,7 +87,7 @@ namespace Tests
 				for (int i = 0; i < a.Length; i++)
 				{
 					if ((Object)a.GetValue(i) != null) continue;
-					Transform child = Part<Transform>(c.transform, f.Name + i);
+					Transform child = Frames.Part<Transform>(c.transform, f.Name + i);
 					a.SetValue(t == typeof(GameObject) ? child.gameObject : (object)(child.GetComponent(t) ?? child.gameObject.AddComponent(t)), i);
 				}
 				f.SetValue(c, f.FieldType.IsArray ? a : a.GetValue(0));
@@ -126,7 +109,7 @@ namespace Tests
 		{
 			Gun gun = go.AddComponent<Gun>();
 			gun.type = type;
-			gun.bulletCreater = Part<BulletCreater>(go.transform, "BulletCreater");
+			gun.bulletCreater = Frames.Part<BulletCreater>(go.transform, "BulletCreater");
 			gun.bulletCreater.categoryBullets = new[] { Bullet<MachineBullet>().gameObject };
 			return gun;
 		}
@@ -191,9 +174,9 @@ namespace Tests
 			GameObject go = new GameObject("Cannon");
 			go.SetActive(false);
 			Obstacle obstacle = go.AddComponent<Obstacle>();
-			Fight.Part<Sprite>(go.transform, "DeviceBlood(Clone)");
+			Frames.Part<Sprite>(go.transform, "DeviceBlood(Clone)");
 			Battery battery = go.AddComponent<Battery>();
-			battery.bulletCreater = Fight.Part<BulletCreater>(go.transform, "BulletCreater");
+			battery.bulletCreater = Frames.Part<BulletCreater>(go.transform, "BulletCreater");
 			BulletOfBattery bullet = Fight.Bullet<BulletOfBattery>();
 			bullet.speed = 600;
 			battery.bulletCreater.prefabBullet = bullet.gameObject;
@@ -216,14 +199,14 @@ namespace Tests
 			go.SetActive(false);
 			Boss0 boss = go.AddComponent<Boss0>();
 			foreach (string part in new[] { "boss_0_up/11_68/Head", "boss_0_up/5_62/LeftHand", "boss_0_up/4_61/RightHand" })
-				Fight.Part<Rectangle>(go.transform, part);
+				Frames.Part<Rectangle>(go.transform, part);
 			foreach (string clip in new[] { "boss_0_up", "boss_0_down", "boss0_dead_0", "boss0_dead_1", "boss_0_hurt_head", "boss_0_hurt_hand" })
-				Fight.Part<GAF.Core.GAFMovieClip>(go.transform, clip);
-			Fight.Part<Transform>(go.transform, "sight");
+				Frames.Part<GAF.Core.GAFMovieClip>(go.transform, clip);
+			Frames.Part<Transform>(go.transform, "sight");
 			go.SetActive(true);
 			GameObject blood = new GameObject("BossBlood");
 			foreach (string bar in new[] { "Blood1/BloodSlow", "Blood1", "Blood2", "Blood3" })
-				Fight.Part<Sprite>(blood.transform, bar);
+				Frames.Part<Sprite>(blood.transform, bar);
 			blood.AddComponent<BossBlood>();
 			// What BossControl instantiates from the External/Boss0 prefabs.
 			Fight.Set(BossControl.instance, "_boss0", go);
@@ -232,7 +215,7 @@ namespace Tests
 			// BOSSData gives boss 100201 a life of 3000.
 			BossControl.instance.BossHurt(300, BeAttackType.Normal, 1);
 			Assert.Equal(0.9f, boss.GetLifePercent(), 4);
-			Assert.Equal(0.9f, Fight.Part<Sprite>(blood.transform, "Blood1").meshWrapper.Part.width, 4);
+			Assert.Equal(0.9f, Frames.Part<Sprite>(blood.transform, "Blood1").meshWrapper.Part.width, 4);
 		}
 	}
 }

@@ -14,8 +14,10 @@ namespace Tests
 		{
 			EngineHost.Reset();
 			EngineHost.SetScreenSize(1280, 720);
-			// A scene change turns touches off until its loading screen turns them on again.
+			// Touch state is static: a scene change turns touches off until its loading screen turns
+			// them on again, and an earlier test may leave positions cached or a finger pressed.
 			TouchManager.SetAllTouchAble(true);
+			TouchManager.Quit();
 		}
 
 		/// <summary>A 1280x720 Camera2D at the origin, so a world point (x, y) is screen (640 + x, 360 + y).</summary>
@@ -51,6 +53,44 @@ namespace Tests
 			EngineHost.realTime = true;
 			try { return EngineHost.RunUntil(condition, (int)(seconds / EngineHost.frameTime)); }
 			finally { EngineHost.realTime = false; }
+		}
+
+		/// <summary>The stand-in, a main-thread runner and a connected NetworkCenter.</summary>
+		public static void Connect()
+		{
+			StartServer();
+			NewScene();
+			new GameObject("Runner").AddComponent<MainThreadRunner>();
+			NetworkCenter.Connect();
+			Assert.True(WaitFor(() => NetworkCenter.client.hasConnected()));
+		}
+
+		/// <summary>The child at path under root (made as needed), with a T on the last one: the objects
+		/// a prefab would hold.</summary>
+		public static T Part<T>(Transform root, string path) where T : Component
+		{
+			foreach (string name in path.Split('/'))
+			{
+				Transform next = root.Find(name);
+				if (next == null)
+				{
+					next = new GameObject(name).transform;
+					next.parent = root;
+				}
+				root = next;
+			}
+			T c = root.GetComponent<T>();
+			return c != null ? c : root.gameObject.AddComponent<T>();
+		}
+
+		/// <summary>A tap on the button alone at the front of the screen.</summary>
+		public static void Tap(TouchableObject button)
+		{
+			button.transform.position = new Vector3(300, 200, -900);
+			button.rectangle.Size = new Vector2(100, 100);
+			EngineHost.Step();
+			Touch(TouchPhase.Began, 300, 200);
+			Touch(TouchPhase.Ended, 300, 200);
 		}
 
 		public static void Touch(TouchPhase phase, float worldX, float worldY)

@@ -23,16 +23,6 @@ namespace Tests
 		{
 		}
 
-		/// <summary>The stand-in, a main-thread runner and a connected NetworkCenter.</summary>
-		static void Connected()
-		{
-			Frames.StartServer();
-			Frames.NewScene();
-			new GameObject("Runner").AddComponent<MainThreadRunner>();
-			NetworkCenter.Connect();
-			Assert.True(Frames.WaitFor(() => NetworkCenter.client.hasConnected()));
-		}
-
 		static uint LoginAs(string guid)
 		{
 			GameGlobal.Guid = guid;
@@ -45,7 +35,7 @@ namespace Tests
 		[Fact]
 		public void LoginGivesAUidKeptForTheGuidAndBuyGunReachesTheServerUnderIt()
 		{
-			Connected();
+			Frames.Connect();
 			string guid = Guid.NewGuid().ToString();
 			uint uid = LoginAs(guid);
 			Assert.NotEqual(0u, uid);
@@ -59,7 +49,7 @@ namespace Tests
 		[Fact]
 		public void ARequestTheServerLeavesUnansweredCallsBackWithNullAfterTheTimeout()
 		{
-			Connected();
+			Frames.Connect();
 			bool called = false;
 			TBase reply = new UserStatus();
 			DateTime sent = DateTime.UtcNow;
@@ -73,7 +63,7 @@ namespace Tests
 		[Fact]
 		public void SaveDataUploadsTheUserInitThatGetTMsgGivesBack()
 		{
-			Connected();
+			Frames.Connect();
 			GameGlobal.Guid = Guid.NewGuid().ToString();
 			GameGlobal.isTest = false;
 			PlayerPrefs.DeleteKey(NetworkCenter.USER_DATA);

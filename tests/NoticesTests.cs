@@ -7,36 +7,19 @@ namespace Tests
 	/// <summary>Job 26: the notices web page window, opened by a WebViewButton and closed by its own button.</summary>
 	public class NoticesTests
 	{
-		static T Part<T>(Transform root, string path) where T : Component
-		{
-			Transform t = root;
-			foreach (string name in path.Split('/'))
-			{
-				Transform child = t.Find(name);
-				if (child == null)
-				{
-					child = new GameObject(name).transform;
-					child.parent = t;
-				}
-				t = child;
-			}
-			T c = t.GetComponent<T>();
-			return c != null ? c : t.gameObject.AddComponent<T>();
-		}
-
 		/// <summary>What the NoticesWindow prefab holds, put in the prefab bundle under its path.</summary>
 		static void WindowPrefab()
 		{
 			GameObject go = new GameObject("NoticesWindow");
 			go.SetActive(false);
 			Transform t = go.transform;
-			BaseButton close = Part<BaseButton>(t, "Close");
+			BaseButton close = Frames.Part<BaseButton>(t, "Close");
 			close.transform.localPosition = new Vector3(400, 250, -5);
 			close.rectangle.Size = new Vector2(80, 80);
-			Part<NativeTextSprite>(t, "Close/Text");
-			Part<Mask>(t, "Mask");
-			Part<WebViewBehavior>(t, "WebView");
-			NativeTextSprite title = Part<NativeTextSprite>(t, "Title");
+			Frames.Part<NativeTextSprite>(t, "Close/Text");
+			Frames.Part<Mask>(t, "Mask");
+			Frames.Part<WebViewBehavior>(t, "WebView");
+			NativeTextSprite title = Frames.Part<NativeTextSprite>(t, "Title");
 			title.font = new Font("Arial");
 			go.AddComponent<NoticesWindow>().titleText = title;
 			AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(new byte[0]);

@@ -10,11 +10,7 @@ namespace Tests
 	{
 		static void Connected()
 		{
-			Frames.StartServer();
-			Frames.NewScene();
-			new GameObject("Runner").AddComponent<MainThreadRunner>();
-			NetworkCenter.Connect();
-			Assert.True(Frames.WaitFor(() => NetworkCenter.client.hasConnected()));
+			Frames.Connect();
 			UserInformation.coins = 100;
 			UserInformation.diamond = 5;
 		}

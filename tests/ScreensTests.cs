@@ -148,7 +148,6 @@ namespace Tests
 			Frames.StartServer();
 			Scene();
 			Frames.Camera();
-			TouchManager.SetAllTouchAble(true);
 			new GameObject("Runner").AddComponent<MainThreadRunner>();
 			NetworkCenter.Connect();
 			Assert.True(Frames.WaitFor(() => NetworkCenter.client.hasConnected()));

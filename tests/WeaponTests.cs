@@ -37,12 +37,12 @@ namespace Tests
 			Assert.Equal(10, screen.gunList.transform.Find("MainGunList").GetComponent<UIContainer>().Count);
 			Assert.Equal(9, list.Count);
 			GunBaseData gun = GunDataSettings.GetGunData((int)GunType.EVSCRTR);
-			Tap(list[2].GetComponent<TouchableObject>());
+			Frames.Tap(list[2].GetComponent<TouchableObject>());
 			Assert.Equal(gun.gunName, screen.gunName.text);
 			Assert.Equal(gun.priceCoins.ToString(), screen.coinsPrice.text);
 
 			UserInformation.coins = gun.priceCoins + 100;
-			Tap(screen.buyCoinsButton);
+			Frames.Tap(screen.buyCoinsButton);
 			Assert.Equal(100, UserInformation.coins);
 			Assert.True(UserInformation.HasGun(gun.gunID));
 			Assert.Equal(gun.gunID, UserInformation.secondaryGunId);
@@ -115,14 +115,5 @@ namespace Tests
 			return c;
 		}
 
-		/// <summary>A tap on the button alone at the front of the screen.</summary>
-		static void Tap(TouchableObject button)
-		{
-			button.transform.position = new Vector3(300, 200, -900);
-			button.rectangle.Size = new Vector2(100, 100);
-			EngineHost.Step();
-			Frames.Touch(TouchPhase.Began, 300, 200);
-			Frames.Touch(TouchPhase.Ended, 300, 200);
-		}
 	}
 }
