@@ -53,8 +53,6 @@ namespace UnityEngine
 		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(); }
 		static T Default<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
 		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }
 	}
 

@@ -52,9 +52,7 @@ namespace UnityEngine
 			});
 		}
 
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
 		public string url { get; private set; }
 		public bool isDone { get { return _task.IsCompleted; } }
@@ -111,7 +109,6 @@ namespace UnityEngine
 		{
 			return new AssetBundleCreateRequest { assetBundle = CreateFromMemoryImmediate(binary), _isDone = true, _progress = 1 };
 		}
-		public static AssetBundle CreateFromFile(string path) { return File.Exists(path) ? CreateFromMemoryImmediate(File.ReadAllBytes(path)) : null; }
 
 		public bool Contains(string name) { return _texts.ContainsKey(name); }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
@@ -128,8 +125,6 @@ namespace UnityEngine
 			return Assets.Blank(type, name);
 		}
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type), _isDone = true, _progress = 1 }; }
-		public Object[] LoadAll() { return _texts.Keys.Select(k => Load(k)).ToArray(); }
-		public Object mainAsset { get { return null; } }
 		public void Unload(bool unloadAllLoadedObjects) { _unloaded = true; }
 	}
 

@@ -89,7 +89,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public Matrix4x4 localToWorldMatrix
 		{
 			get { Matrix4x4 m = Matrix4x4.TRS(_localPosition, _localRotation, _localScale); return _parent == null ? m : _parent.localToWorldMatrix * m; }
@@ -150,11 +149,6 @@ namespace UnityEngine
 		public int childCount { get { return _children.Count; } }
 		public int GetChildCount() { return _children.Count; }
 		public Transform GetChild(int index) { return _children[index]; }
-		public void DetachChildren() { foreach (Transform c in _children.ToArray()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent._children.IndexOf(this); }
-		public void SetAsLastSibling() { if (_parent != null) { _parent._children.Remove(this); _parent._children.Add(this); } }
-		public void SetAsFirstSibling() { if (_parent != null) { _parent._children.Remove(this); _parent._children.Insert(0, this); } }
 
 		/// <summary>Finds a child by name, or by a path such as "a/b" through children's children.</summary>
 		public Transform Find(string name)
@@ -207,13 +201,11 @@ namespace UnityEngine
 					Messages.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _awoken, _started;
-		public bool useGUILayout { get; set; }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName, object value = null)
@@ -221,19 +213,16 @@ namespace UnityEngine
 			IEnumerator routine = Messages.Call(this, methodName, value) as IEnumerator;
 			return routine == null ? null : Loop.StartCoroutine(this, routine, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { Loop.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Loop.StopCoroutines(this, c => c.routines.Count > 0 && c.routines.First() == routine); }
 		public void StopCoroutine(Coroutine routine) { Loop.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { Loop.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Loop.Invoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Loop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Loop.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Loop.IsInvoking(this, methodName); }
 		public bool IsInvoking() { return Loop.IsInvoking(this, null); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
 		public bool isDone { get { return _isDone; } }
 		public float progress { get { return _progress; } }
 		public bool allowSceneActivation { get; set; }
-		public int priority { get; set; }
 		public AsyncOperation() { allowSceneActivation = true; }
 	}
 
@@ -423,11 +422,6 @@ namespace UnityEngine
 		/// <summary>Puts into a bundle, under name, an object the host built as the editor would have
 		/// saved it (a prefab: build it inactive, so it stays out of the running scene's messages).</summary>
 		public static void AddAsset(AssetBundle bundle, string name, Object asset) { bundle._objects[name] = asset; }
-
-		/// <summary>The level the game asked for last, or null.</summary>
-		public static string loadedLevel { get { return Application.loadedLevelName; } }
-
-		public static void Quit() { Loop.Quit(); }
 
 		/// <summary>The listeners and runnables the game handed to Java calls, oldest first: the phone
 		/// would call them back; here only the host can (AndroidJavaProxy.Invoke).</summary>

@@ -16,8 +16,6 @@ namespace UnityEngine
 		string _name;
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return _id; }
 		internal Object CloneShallow() { Object o = (Object)MemberwiseClone(); o._id = _nextId++; return o; }
 
 		public static bool operator ==(Object x, Object y)
@@ -69,9 +67,6 @@ namespace UnityEngine
 		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 
 	public class ScriptableObject : Object
 	{

@@ -12,9 +12,7 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
 		public float depth;
-		public int cullingMask = -1;
 		public Color backgroundColor;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : FindObjectOfType<Camera>(); } }
 
 		/// <summary>Orthographic: the screen spans 2 * orthographicSize world units high, centred on the camera.</summary>
@@ -30,8 +28,6 @@ namespace UnityEngine
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			return new Vector3((local.x / w + 0.5f) * Screen.width, (local.y / h + 0.5f) * Screen.height, local.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 	}
 
 	public class Renderer : Component
@@ -40,14 +36,9 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material sharedMaterial { get; set; }
 		public Material material { get { return _material ?? (_material = sharedMaterial ?? new Material((Shader)null)); } set { _material = value; sharedMaterial = value; } }
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
 		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -56,12 +47,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		readonly List<Vector3> _positions = new List<Vector3>();
-		public bool useWorldSpace = true;
-		public void SetVertexCount(int count) { while (_positions.Count < count) _positions.Add(Vector3.zero); if (_positions.Count > count) _positions.RemoveRange(count, _positions.Count - count); }
-		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class MeshFilter : Component
@@ -75,11 +61,8 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
-		public Vector2[] uv2 = new Vector2[0];
 		public Color[] colors = new Color[0];
-		public Color32[] colors32 = new Color32[0];
 		public int[] triangles = new int[0];
-		public Vector3[] normals = new Vector3[0];
 		public Bounds bounds;
 		public int vertexCount { get { return vertices.Length; } }
 		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
@@ -90,9 +73,7 @@ namespace UnityEngine
 			foreach (Vector3 v in vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() { }
 		public void MarkDynamic() { }
-		public void Optimize() { }
 	}
 
 	public class Material : Object
@@ -104,55 +85,35 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get; set; }
 		public Texture mainTexture { get; set; }
-		public Vector2 mainTextureOffset { get; set; }
-		public Vector2 mainTextureScale { get; set; }
-		public int renderQueue { get; set; }
 		public void SetColor(string name, Color c) { if (name == "_Color") color = c; _properties[name] = c; }
-		public Color GetColor(string name) { object v; return _properties.TryGetValue(name, out v) ? (Color)v : name == "_Color" ? color : Color.white; }
 		public void SetFloat(string name, float v) { _properties[name] = v; }
 		public float GetFloat(string name) { object v; return _properties.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; _properties[name] = t; }
-		public Texture GetTexture(string name) { object v; return _properties.TryGetValue(name, out v) ? (Texture)v : name == "_MainTex" ? mainTexture : null; }
-		public void SetVector(string name, Vector4 v) { _properties[name] = v; }
-		public bool HasProperty(string name) { return true; }
-		public void SetTextureOffset(string name, Vector2 o) { mainTextureOffset = o; }
-		public void SetTextureScale(string name, Vector2 s) { mainTextureScale = s; }
 	}
 
 	public sealed class Shader : Object
 	{
 		/// <summary>Any shader name gives a blank shader of that name.</summary>
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name) { return name.GetHashCode(); }
 	}
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; }
 		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		Color[] _pixels;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; _pixels = new Color[width * height]; }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public TextureFormat format { get { return TextureFormat.ARGB32; } }
-		public Color GetPixel(int x, int y) { return _pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) _pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return (Color[])_pixels.Clone(); }
-		public void SetPixels(Color[] colors) { _pixels = (Color[])colors.Clone(); }
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
-		public bool Resize(int w, int h) { width = w; height = h; _pixels = new Color[w * h]; return true; }
+		public bool Resize(int w, int h) { width = w; height = h; return true; }
 	}
 
 	public sealed class RenderTexture : Texture { }
-	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
@@ -175,7 +136,6 @@ namespace UnityEngine
 		public delegate void FontTextureRebuildCallback();
 		public FontTextureRebuildCallback textureRebuildCallback;
 		public Material material { get; set; }
-		public string[] fontNames { get; set; }
 		public CharacterInfo[] characterInfo { get; set; }
 		public Font() { material = new Material((Shader)null); characterInfo = new CharacterInfo[0]; }
 		public Font(string name) : this() { this.name = name; }
@@ -192,9 +152,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get { return 0f; } }
-		public int samples { get { return 0; } }
-		public int frequency { get { return 44100; } }
-		public int channels { get { return 1; } }
 	}
 
 	/// <summary>Nothing is heard: the source keeps its settings and whether it is playing.</summary>
@@ -203,17 +160,14 @@ namespace UnityEngine
 		bool _playing;
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop, mute, playOnAwake = true, ignoreListenerVolume;
 		public float time { get; set; }
 		public bool isPlaying { get { return _playing; } }
 		public void Play() { _playing = clip != null; }
 		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 		public void Stop() { _playing = false; }
 		public void Pause() { _playing = false; }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
 	}
 
 	public class AudioListener : Behaviour
@@ -228,10 +182,7 @@ namespace UnityEngine
 		public int maxParticles = 1000;
 		public float startSize = 1f, startDelay, startSpeed = 5f, startLifetime = 5f, duration = 5f, playbackSpeed = 1f, emissionRate = 10f;
 		public bool loop = true, playOnAwake = true, enableEmission = true;
-		public Color startColor = Color.white;
 		public bool isPlaying { get { return _playing; } }
-		public bool isStopped { get { return !_playing; } }
-		public int particleCount { get { return 0; } }
 		public void Play() { _playing = true; }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { _playing = false; }
@@ -239,7 +190,6 @@ namespace UnityEngine
 		public void Pause() { _playing = false; }
 		public void Clear() { }
 		public void Emit(int count) { }
-		public void Simulate(float t) { }
 	}
 
 	public struct Particle
@@ -251,12 +201,10 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public Particle[] particles = new Particle[0];
 		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
 		public void Emit() { }
 		public void Emit(int count) { }
-		public void ClearParticles() { }
 	}
 
 	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f; }
@@ -298,7 +246,6 @@ namespace UnityEngine
 			return keys[keys.Length - 1].value;
 		}
 		public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float k = (v1 - v0) / (t1 - t0); return new AnimationCurve(new Keyframe(t0, v0, 0, k), new Keyframe(t1, v1, k, 0)); }
-		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) { return new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1)); }
 	}
 
 	[Serializable]
@@ -312,7 +259,6 @@ namespace UnityEngine
 	{
 		public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
 		public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
-		public void SetKeys(GradientColorKey[] colors, GradientAlphaKey[] alphas) { colorKeys = colors; alphaKeys = alphas; }
 		public Color Evaluate(float t)
 		{
 			Color c = colorKeys.Length == 0 ? Color.white : colorKeys[colorKeys.Length - 1].color;
@@ -335,7 +281,6 @@ namespace UnityEngine
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 
 	public enum TextClipping { Overflow, Clip }
 
@@ -350,7 +295,6 @@ namespace UnityEngine
 		public TextAnchor alignment { get; set; }
 		public Font font { get; set; }
 		public bool wordWrap { get; set; }
-		public FontStyle fontStyle { get; set; }
 	}
 	public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
 	public class GUIContent { public static GUIContent none { get { return new GUIContent(""); } } public string text; public GUIContent(string text) { this.text = text; } }
@@ -375,13 +319,11 @@ namespace UnityEngine
 		public static void DrawTexture(Rect r, Texture image) { }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { }
-		public static string TextField(Rect r, string text) { return text; }
 	}
 	public static class GUIUtility
 	{
 		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivot) { }
 		public static Vector2 ScreenToGUIPoint(Vector2 p) { return p; }
-		public static Vector2 GUIToScreenPoint(Vector2 p) { return p; }
 	}
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
@@ -392,8 +334,6 @@ namespace UnityEngine
 		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
 		public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
 		public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
 	}
@@ -404,8 +344,6 @@ namespace UnityEngine
 		public static Color color;
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawSphere(Vector3 c, float r) { }
-		public static void DrawWireSphere(Vector3 c, float r) { }
 	}
 
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
@@ -415,7 +353,6 @@ namespace UnityEngine
 	{
 		public string text;
 		public bool active, done, wasCanceled;
-		public static bool hideInput;
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string placeholder = "")
 		{
 			return new TouchScreenKeyboard { text = text, active = true };

@@ -15,13 +15,10 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime { get; set; }
 		public static float timeScale { get; set; }
 		public static int frameCount { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - _levelLoadTime; } }
 		public static float realtimeSinceStartup { get { return (float)_clock.Elapsed.TotalSeconds; } }
-		static float _levelLoadTime;
 		static Time() { timeScale = 1f; fixedDeltaTime = 0.02f; }
 
 		internal static void Advance(float step)
@@ -31,7 +28,6 @@ namespace UnityEngine
 			time += deltaTime;
 			frameCount++;
 		}
-		internal static void LevelLoaded() { _levelLoadTime = time; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -42,7 +38,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -56,15 +51,12 @@ namespace UnityEngine
 		public static Vector3 acceleration { get; set; }
 		public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
 		public static int touchCount { get { return _touches.Length; } }
-		public static Touch GetTouch(int index) { return _touches[index]; }
 		public static Vector3 mousePosition { get { return _mouse; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && _touches.Any(t => t.phase == TouchPhase.Began); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && _touches.Any(t => t.phase == TouchPhase.Ended); }
 		public static bool GetMouseButton(int button) { return button == 0 && _touches.Any(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled); }
 		static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) { return _keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return _keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return _keysDown.Contains(key); }
 		internal static void PressKey(KeyCode key) { _keysDown.Add(key); }
 
 		internal static void SetTouches(Touch[] touches)
@@ -81,18 +73,8 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 720;
-		public static float dpi { get { return 160f; } }
-		public static ScreenOrientation orientation { get; set; }
-		public static bool autorotateToPortrait { get; set; }
-		public static bool autorotateToPortraitUpsideDown { get; set; }
-		public static bool autorotateToLandscapeLeft { get; set; }
-		public static bool autorotateToLandscapeRight { get; set; }
-		public static int sleepTimeout { get; set; }
-		public static bool fullScreen { get; set; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -139,19 +121,13 @@ namespace UnityEngine
 				return _persistent;
 			}
 		}
-		public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "tmp"); } }
 		public static string dataPath { get { return Path.Combine(ProjectPaths.Root, "002_BrariRio"); } }
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isLoadingLevel { get { return Loop.pendingLevel != null; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
-		public static string unityVersion { get { return "4.6.0f3"; } }
 		public static bool HasProLicense() { return false; }
 		public static string loadedLevelName { get; private set; }
 		public static int loadedLevel { get { return loadedLevelName == null ? -1 : _levels.IndexOf(loadedLevelName); } }
@@ -190,13 +166,12 @@ namespace UnityEngine
 		{
 			loadedLevelName = name;
 			if (name != null && !_levels.Contains(name)) _levels.Add(name);
-			if (name != null) { Debug.Log("Level loaded: " + name + " (scenes are not written: it holds no objects)"); Time.LevelLoaded(); }
+			if (name != null) { Debug.Log("Level loaded: " + name + " (scenes are not written: it holds no objects)"); }
 		}
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		/// <summary>Host setting: false keeps the console quiet (logs still reach RegisterLogCallback).</summary>
 		public static bool logToConsole = true;
 		static void Write(LogType type, object message)
@@ -214,7 +189,6 @@ namespace UnityEngine
 		public static void LogException(Exception e) { Write(LogType.Exception, e); }
 		public static void LogException(Exception e, Object context) { Write(LogType.Exception, e); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0) { }
-		public static void Break() { }
 	}
 
 	/// <summary>Kept in PlayerPrefs.txt under persistentDataPath: a line a key (type, key, value),
@@ -261,7 +235,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); }
-		public static void DeleteAll() { Prefs.Clear(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
@@ -291,17 +264,13 @@ namespace UnityEngine
 			return Assets.Blank(type, Path.GetFileName(path));
 		}
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { _isDone = true, _progress = 1 }; }
-		public static void UnloadAsset(Object asset) { }
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-		public static string deviceModel { get { return "stand-in"; } }
 		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return "Android OS (stand-in)"; } }
 		public static int graphicsDeviceVendorID { get { return 0; } }
 		public static int graphicsDeviceID { get { return 0; } }
-		public static int systemMemorySize { get { return 2048; } }
 	}
 }

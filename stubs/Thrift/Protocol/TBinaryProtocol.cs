@@ -5,25 +5,15 @@ using Thrift.Transport;
 namespace Thrift.Protocol
 {
     /// <summary>
-    /// Big-endian fixed-width numbers, a type byte and an i16 id per field, and strict message
-    /// headers (version 1), as Thrift 0.9 writes by default.
+    /// Big-endian fixed-width numbers, and a type byte and an i16 id per field, as Thrift 0.9
+    /// writes them.
     /// </summary>
     public class TBinaryProtocol : TProtocol
     {
-        private const uint VERSION_MASK = 0xffff0000;
-        private const uint VERSION_1 = 0x80010000;
-
         private byte[] buf = new byte[8];
 
         public TBinaryProtocol(TTransport trans) : base(trans)
         {
-        }
-
-        public override void WriteMessageBegin(TMessage message)
-        {
-            WriteI32((int)(VERSION_1 | (uint)message.Type));
-            WriteString(message.Name);
-            WriteI32(message.SeqID);
         }
 
         public override void WriteStructBegin(TStruct struc)
@@ -58,12 +48,6 @@ namespace Thrift.Protocol
             WriteI32(list.Count);
         }
 
-        public override void WriteSetBegin(TSet set)
-        {
-            WriteByte((sbyte)set.ElementType);
-            WriteI32(set.Count);
-        }
-
         public override void WriteBool(bool b)
         {
             WriteByte(b ? (sbyte)1 : (sbyte)0);
@@ -89,27 +73,10 @@ namespace Thrift.Protocol
             WriteBigEndian(i64, 8);
         }
 
-        public override void WriteDouble(double d)
-        {
-            WriteI64(BitConverter.DoubleToInt64Bits(d));
-        }
-
         public override void WriteBinary(byte[] b)
         {
             WriteI32(b.Length);
             trans.Write(b, 0, b.Length);
-        }
-
-        public override TMessage ReadMessageBegin()
-        {
-            int size = ReadI32();
-            if (((uint)size & VERSION_MASK) != VERSION_1)
-            {
-                throw new TProtocolException("Bad version in ReadMessageBegin: " + size);
-            }
-            TMessageType type = (TMessageType)(size & 0xff);
-            string name = ReadString();
-            return new TMessage(name, type, ReadI32());
         }
 
         public override TStruct ReadStructBegin()

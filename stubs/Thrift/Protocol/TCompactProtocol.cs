@@ -11,10 +11,6 @@ namespace Thrift.Protocol
     /// </summary>
     public class TCompactProtocol : TProtocol
     {
-        private const byte PROTOCOL_ID = 0x82;
-        private const byte VERSION = 1;
-        private const byte VERSION_MASK = 0x1f;
-        private const int TYPE_SHIFT_AMOUNT = 5;
         private const byte BOOLEAN_TRUE = 1;
         private const byte BOOLEAN_FALSE = 2;
 
@@ -34,14 +30,6 @@ namespace Thrift.Protocol
 
         public TCompactProtocol(TTransport trans) : base(trans)
         {
-        }
-
-        public override void WriteMessageBegin(TMessage message)
-        {
-            WriteByteDirect(PROTOCOL_ID);
-            WriteByteDirect((byte)(VERSION | (int)message.Type << TYPE_SHIFT_AMOUNT));
-            WriteVarint((uint)message.SeqID);
-            WriteString(message.Name);
         }
 
         public override void WriteStructBegin(TStruct struc)
@@ -107,11 +95,6 @@ namespace Thrift.Protocol
             WriteCollectionBegin(list.ElementType, list.Count);
         }
 
-        public override void WriteSetBegin(TSet set)
-        {
-            WriteCollectionBegin(set.ElementType, set.Count);
-        }
-
         private void WriteCollectionBegin(TType elementType, int size)
         {
             if (size <= 14)
@@ -159,16 +142,6 @@ namespace Thrift.Protocol
             WriteVarint((ulong)(i64 << 1 ^ i64 >> 63));
         }
 
-        public override void WriteDouble(double d)
-        {
-            long bits = BitConverter.DoubleToInt64Bits(d);
-            for (int i = 0; i < 8; i++)
-            {
-                buf[i] = (byte)(bits >> (8 * i));
-            }
-            trans.Write(buf, 0, 8);
-        }
-
         public override void WriteBinary(byte[] b)
         {
             WriteVarint((uint)b.Length);
@@ -191,23 +164,6 @@ namespace Thrift.Protocol
             }
             buf[size++] = (byte)n;
             trans.Write(buf, 0, size);
-        }
-
-        public override TMessage ReadMessageBegin()
-        {
-            byte protocolId = ReadByteDirect();
-            if (protocolId != PROTOCOL_ID)
-            {
-                throw new TProtocolException("Expected protocol id 82 but got " + protocolId.ToString("X"));
-            }
-            byte versionAndType = ReadByteDirect();
-            if ((versionAndType & VERSION_MASK) != VERSION)
-            {
-                throw new TProtocolException("Expected version 1 but got " + (versionAndType & VERSION_MASK));
-            }
-            TMessageType type = (TMessageType)(versionAndType >> TYPE_SHIFT_AMOUNT);
-            int seqid = (int)ReadVarint();
-            return new TMessage(ReadString(), type, seqid);
         }
 
         public override TStruct ReadStructBegin()

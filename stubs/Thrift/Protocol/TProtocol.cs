@@ -16,12 +16,6 @@ namespace Thrift.Protocol
             this.trans = trans;
         }
 
-        public abstract void WriteMessageBegin(TMessage message);
-
-        public virtual void WriteMessageEnd()
-        {
-        }
-
         public abstract void WriteStructBegin(TStruct struc);
 
         public abstract void WriteStructEnd();
@@ -46,12 +40,6 @@ namespace Thrift.Protocol
         {
         }
 
-        public abstract void WriteSetBegin(TSet set);
-
-        public virtual void WriteSetEnd()
-        {
-        }
-
         public abstract void WriteBool(bool b);
 
         public abstract void WriteByte(sbyte b);
@@ -62,20 +50,12 @@ namespace Thrift.Protocol
 
         public abstract void WriteI64(long i64);
 
-        public abstract void WriteDouble(double d);
-
         public void WriteString(string s)
         {
             WriteBinary(Encoding.UTF8.GetBytes(s));
         }
 
         public abstract void WriteBinary(byte[] b);
-
-        public abstract TMessage ReadMessageBegin();
-
-        public virtual void ReadMessageEnd()
-        {
-        }
 
         public abstract TStruct ReadStructBegin();
 
