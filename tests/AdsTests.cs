@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using com.lantevan.shop;
 using Lantevan.BannerAd;
 using UnityEngine;
 using Xunit;
@@ -79,6 +81,33 @@ namespace Tests
 			Assert.True(Frames.WaitFor(() => ConfirmWindow.GetInstance().words.text.Contains(StaticData.textSettings.GIFT_FAILED), 30));
 			Assert.True(w.giftWindow.activeSelf);
 			Assert.Equal(600, UserInformation.coins);
+		}
+
+		[Fact]
+		public void ClaimAllAddsEveryGiftAndEmptiesTheList()
+		{
+			Fight.Battle(1);
+			GiftGetAnimation pop = Fight.Build<GiftGetAnimation>("GiftGetAnimation");
+			EngineHost.AddAsset(Fight.prefabs, "Local/CommonUI/GiftGetAnimation", pop.gameObject);
+			GiftItemView item = Fight.Build<GiftItemView>("GiftItem");
+			Text(item.claimBt.transform, "Text");
+			List<GiftItem> gifts = new List<GiftItem>
+			{
+				new GiftItem { Type = CommodityType.Coin, Amount = 300 },
+				new GiftItem { Type = CommodityType.Diamond, Amount = 7 },
+			};
+			NoticeAndActivityData.giftList = gifts;
+			GiftWindowView w = Fight.Build<GiftWindowView>("GiftWindow", v => v.prefabGift = item.gameObject);
+			Text(w.claimAllBt.transform, "Text");
+			Text(w.transform, "TitleBar/Title");
+			w.gameObject.SetActive(true);
+			UserInformation.coins = 100;
+			UserInformation.diamond = 5;
+
+			Frames.Tap(w.claimAllBt);
+			Assert.True(EngineHost.RunUntil(() => gifts.Count == 0, 200));
+			Assert.Equal(400, UserInformation.coins);
+			Assert.Equal(12, UserInformation.diamond);
 		}
 
 		static void ClickGet()

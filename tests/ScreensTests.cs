@@ -162,8 +162,12 @@ namespace Tests
 			NotificationSwitch sw = go.AddComponent<NotificationSwitch>();
 			sw.onBottom = Child(go, "On");
 			sw.offBottom = Child(go, "Off");
-			int uid = new System.Random().Next(100000, 900000);
-			UserInformation.userID = uid;
+			// A new player signs in and his data is loaded, as at the start: the switch sends his uid.
+			GameGlobal.Guid = Guid.NewGuid().ToString();
+			bool signedIn = false;
+			NetworkCenter.Login(() => NetworkCenter.InitialGameData(() => signedIn = true));
+			Assert.True(Frames.WaitFor(() => signedIn));
+			int uid = (int)NetworkCenter.client.getUserID();
 			UserInformation.receiveNotification = false;
 			go.SetActive(true);
 			EngineHost.Step();

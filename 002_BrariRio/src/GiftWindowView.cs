@@ -57,6 +57,7 @@ public class GiftWindowView:MonoBehaviour
 
 	public IEnumerator GetGiftsAnimation()
 	{
+		foreach(GiftItem gift in _giftItems) UserInformation.AddResource(gift.Type,gift.Amount);
 		for(int i=0;i<_giftItems.Count;i++){
 			// Reads the icon and the label from the view at the same index, so _giftItems and
 			// _giftItemsView must stay in the same order.

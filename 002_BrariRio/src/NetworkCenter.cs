@@ -944,6 +944,7 @@ public class NetworkCenter
 		NoticeAndActivityData.dailyTaskList = init.DailyTaskList;
 		
 		UserInformation.initialUserData(init.UserInfo);
+		UserInformation.userID = userId;
 
 		hasInitialed=true;
 	}
