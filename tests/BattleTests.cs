@@ -95,9 +95,11 @@ namespace Tests
 			GameGlobal.ResetGamingData();
 			NoticeAndActivityData.ResetTaskData();
 			ZombieData.InitZombieTypesInLevel();
-			GameGlobal.mapEditor = level;
+			// The level's prefab, which GameGlobal loads by its component type.
+			EngineHost.AddAsset(prefabs, "Local/GamingMap/Level_100102", level.gameObject);
+			GameGlobal.mapEditor = null;
 			MapData.instance = null;
-			MapData.instance.InitialData(level, 1);
+			MapData.instance.InitialData(GameGlobal.mapEditor, 1);
 			foreach (Obstacle o in level.obstacleList)
 				MapData.instance.AddObstacle(o, CellStatus.Friend);
 

@@ -192,30 +192,39 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BossTakesItsLifeFromBossDataAndBossHurtLowersIt()
+		public void BossTakesItsLifeFromBossDataAndItsDeathEndsTheBattle()
 		{
 			Fight.Battle(100201);
-			GameObject go = new GameObject("Boss0");
-			go.SetActive(false);
-			Boss0 boss = go.AddComponent<Boss0>();
+			// The External/Boss0 prefabs, saved active (under an inactive holder, out of the scene):
+			// the boss's parts, and its baked GAF clips with their animation.
+			AssetBundle external = AssetBundle.CreateFromMemoryImmediate(new byte[0]);
+			PrefabAssetManager.Bind(external, true);
+			Transform saved = new GameObject("Saved").transform;
+			saved.gameObject.SetActive(false);
+			Transform go = Frames.Part<Boss0>(saved, "Boss0").transform;
 			foreach (string part in new[] { "boss_0_up/11_68/Head", "boss_0_up/5_62/LeftHand", "boss_0_up/4_61/RightHand" })
-				Frames.Part<Rectangle>(go.transform, part);
+				Frames.Part<Rectangle>(go, part);
+			GAFAnimationAsset animation = ScriptableObject.CreateInstance<GAFAnimationAsset>();
+			animation.sequences.Add(new GAF.Data.GAFSequenceData { name = "play", startFrame = 1, endFrame = 10 });
 			foreach (string clip in new[] { "boss_0_up", "boss_0_down", "boss0_dead_0", "boss0_dead_1", "boss_0_hurt_head", "boss_0_hurt_hand" })
-				Frames.Part<GAF.Core.GAFMovieClip>(go.transform, clip);
-			Frames.Part<Transform>(go.transform, "sight");
-			go.SetActive(true);
-			GameObject blood = new GameObject("BossBlood");
+				Frames.Part<GAF.Core.GAFMovieClip>(go, clip).initialize(animation, 0, false);
+			Frames.Part<Transform>(go, "sight");
 			foreach (string bar in new[] { "Blood1/BloodSlow", "Blood1", "Blood2", "Blood3" })
-				Frames.Part<Sprite>(blood.transform, bar);
-			blood.AddComponent<BossBlood>();
-			// What BossControl instantiates from the External/Boss0 prefabs.
-			Fight.Set(BossControl.instance, "_boss0", go);
-			Fight.Set(BossControl.instance, "_bossBlood", blood);
+				Frames.Part<Sprite>(saved, "BossBlood/" + bar);
+			EngineHost.AddAsset(external, "External/Boss0/Boss0", go.gameObject);
+			EngineHost.AddAsset(external, "External/Boss0/BossBlood", Frames.Part<BossBlood>(saved, "BossBlood").gameObject);
+			// Every zombie of the battle has come and gone; the boss is out.
+			GameFlag.hasStart = GameFlag.hadBoss = true;
 
 			// BOSSData gives boss 100201 a life of 3000.
 			BossControl.instance.BossHurt(300, BeAttackType.Normal, 1);
-			Assert.Equal(0.9f, boss.GetLifePercent(), 4);
-			Assert.Equal(0.9f, Frames.Part<Sprite>(blood.transform, "Blood1").meshWrapper.Part.width, 4);
+			Assert.Equal(0.9f, BossControl.instance.GetBoss().GetComponent<Boss0>().GetLifePercent(), 4);
+			Assert.Equal(0.9f, GameObject.Find("BossBlood(Clone)").transform.Find("Blood1").GetComponent<Sprite>().meshWrapper.Part.width, 4);
+			Assert.False(GameFlag.gameWin);
+
+			BossControl.instance.BossHurt(2700, BeAttackType.Normal, 1);
+			Assert.True(EngineHost.RunUntil(() => GameFlag.bossDestroy, 200));
+			Assert.True(GameFlag.gameWin);
 		}
 	}
 }

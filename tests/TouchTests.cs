@@ -41,6 +41,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TappedTextInputTakesWhatIsTypedOnTheKeyboardAndClosesOnDone()
+		{
+			Frames.NewScene();
+			Frames.Camera();
+			GameObject go = new GameObject("Input");
+			go.SetActive(false);
+			go.AddComponent<TouchableObject>().rectangle.Size = new Vector2(200, 40);
+			UITextInput input = go.AddComponent<UITextInput>();
+			input.defaultText = "Your name";
+			input.textSprite = Frames.Part<NativeTextSprite>(go.transform, "Text");
+			input.textSprite.font = new Font("Arial");
+			go.SetActive(true);
+			EngineHost.Step();
+			Assert.Equal("Your name", input.textSprite.text);
+
+			Frames.Touch(TouchPhase.Began, 0, 0);
+			Frames.Touch(TouchPhase.Ended, 0, 0);
+			Assert.True(input.active);
+			EngineHost.TypeOnKeyboard("Zed");
+			EngineHost.Step();
+			Assert.Equal("Zed", input.text);
+			Assert.Equal("Zed", input.textSprite.text);
+			Assert.False(input.active);
+		}
+
+		[Fact]
 		public void TouchThatMovesOutGetsUpAndNoClick()
 		{
 			Frames.NewScene();

@@ -113,7 +113,7 @@ namespace UnityEngine
 		public bool Contains(string name) { return _texts.ContainsKey(name); }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		/// <summary>A text entry is a TextAsset; an object the host put in (EngineHost.AddAsset) is
-		/// itself; art the bundle lacks is a blank placeholder; a prefab or a text it lacks is null, as
+		/// itself, or its component of the type asked for; art the bundle lacks is a blank placeholder; a prefab or a text it lacks is null, as
 		/// Unity gives null.</summary>
 		public Object Load(string name, Type type)
 		{
@@ -121,6 +121,7 @@ namespace UnityEngine
 			byte[] text;
 			Object asset;
 			if (_objects.TryGetValue(name, out asset) && type.IsInstanceOfType(asset)) return asset;
+			if (asset is GameObject && typeof(Component).IsAssignableFrom(type)) return ((GameObject)asset).GetComponent(type);
 			if (_texts.TryGetValue(name, out text) && (type == typeof(Object) || type == typeof(TextAsset))) return new TextAsset(name, text);
 			return Assets.Blank(type, name);
 		}

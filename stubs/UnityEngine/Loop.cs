@@ -61,7 +61,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message; an exception is logged, as Unity does, and null returned.</summary>
-		public static object Call(Component target, string name, object arg = null)
+		public static object Call(Object target, string name, object arg = null)
 		{
 			MethodInfo m = Find(target.GetType(), name);
 			if (m == null) return null;
@@ -422,6 +422,16 @@ namespace UnityEngine
 		/// <summary>Puts into a bundle, under name, an object the host built as the editor would have
 		/// saved it (a prefab: build it inactive, so it stays out of the running scene's messages).</summary>
 		public static void AddAsset(AssetBundle bundle, string name, Object asset) { bundle._objects[name] = asset; }
+
+		/// <summary>A player's typing on the keyboard opened last: its text becomes text, then Done
+		/// closes it.</summary>
+		public static void TypeOnKeyboard(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.opened;
+			keyboard.text = text;
+			keyboard.active = false;
+			keyboard.done = true;
+		}
 
 		/// <summary>The listeners and runnables the game handed to Java calls, oldest first: the phone
 		/// would call them back; here only the host can (AndroidJavaProxy.Invoke).</summary>

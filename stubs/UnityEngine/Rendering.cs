@@ -348,14 +348,16 @@ namespace UnityEngine
 
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
 
-	/// <summary>No keyboard shows on this machine: the text stays as opened unless the host sets it.</summary>
+	/// <summary>No keyboard shows on this machine: the text stays as opened unless the host types
+	/// into it (EngineHost.TypeOnKeyboard).</summary>
 	public class TouchScreenKeyboard
 	{
 		public string text;
 		public bool active, done, wasCanceled;
+		internal static TouchScreenKeyboard opened;
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string placeholder = "")
 		{
-			return new TouchScreenKeyboard { text = text, active = true };
+			return opened = new TouchScreenKeyboard { text = text, active = true };
 		}
 	}
 }

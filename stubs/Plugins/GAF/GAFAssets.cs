@@ -6,6 +6,7 @@ using UnityEngine;
 namespace GAF.Data
 {
 	/// <summary>A named run of frames, first and last included (GAF numbers frames from 1).</summary>
+	[System.Serializable]
 	public class GAFSequenceData
 	{
 		public string name;

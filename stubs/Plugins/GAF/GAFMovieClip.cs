@@ -8,6 +8,7 @@ namespace GAF.Core
 {
 	public class GAFBaseMovieClip : MonoBehaviour { }
 
+	[Serializable]
 	public class GAFMovieClipSettings
 	{
 		public uint targetFPS = 30;
@@ -28,12 +29,14 @@ namespace GAF.Core
 		public Action<string> delegateOnceEnd;
 		public Action<string> delegateOneLoopEnd;
 
-		GAFAnimationAsset _asset;
-		uint _frame;
-		bool _playing;
+		// What a prefab saves of the clip, so that Instantiate keeps it.
+		[SerializeField] GAFAnimationAsset _asset;
+		[SerializeField] GAFSequenceData _sequence;
+		[SerializeField] uint _frame;
+		[SerializeField] bool _playing;
 		float _elapsed;
 
-		public GAFSequenceData currentSequence { get; private set; }
+		public GAFSequenceData currentSequence { get { return _sequence; } private set { _sequence = value; } }
 		/// <summary>The tint SetColor and SetRedColor give the clip.</summary>
 		public Color color { get; private set; } = Color.white;
 
