@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The Unity player's part, and no more: the BootStrap scene holds the boot object, and frames run
-// until the game has signed the player in and asked for Home, or a limit passes. Scenes and
+// until the game has signed the player in, or a limit passes. Scenes and
 // prefabs are not written, so what needs one stops there and says so in the log.
 class Program
 {
@@ -17,7 +17,7 @@ class Program
 		bool signedIn = EngineHost.RunUntil(() => NetworkCenter.hasInitialed, limit);
 		EngineHost.RunFrames(90);
 		Console.WriteLine(signedIn
-			? "Signed in as user " + NetworkCenter.client.getUserID() + " with " + UserInformation.coins + " coins; the game asked for Home."
+			? "Signed in as user " + NetworkCenter.client.getUserID() + " with " + UserInformation.coins + " coins."
 			: "Not signed in after " + limit + " frames: is the server stand-in running (see README)?");
 		PlayerPrefs.Save();
 		return signedIn ? 0 : 1;

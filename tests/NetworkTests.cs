@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -8,6 +10,7 @@ using BrariRio.Message;
 using com.lantevan.logon;
 using com.lantevan.userinfo;
 using com.lantevan.zenribex;
+using GAF.Assets;
 using HttpClient;
 using Thrift.Protocol;
 using UnityEngine;
@@ -21,6 +24,18 @@ namespace Tests
 		/// <summary>A message type no factory knows, so the server reads it and answers nothing.</summary>
 		class Unknown : UserStatus
 		{
+		}
+
+		/// <summary>What the ConfirmWindow prefab holds, closed.</summary>
+		static ConfirmWindow Confirm()
+		{
+			ConfirmWindow confirm = Fight.Build<ConfirmWindow>("ConfirmWindow");
+			Frames.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
+			Frames.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
+			confirm.words.font = new Font("Arial");
+			confirm.gameObject.SetActive(true);
+			confirm.Hide();
+			return confirm;
 		}
 
 		static uint LoginAs(string guid)
@@ -44,6 +59,31 @@ namespace Tests
 
 			NetworkCenter.BuyGun(102201);
 			Assert.True(Frames.WaitFor(() => GameServer.GameService.players.HasBought((int)uid, 102201)));
+		}
+
+		[Fact]
+		public void SignInWhileANewerVersionIsPublishedTakesTheForcedUpdate()
+		{
+			Frames.StartServer();
+			Fight.Battle(100101);
+			new GameObject("Runner").AddComponent<MainThreadRunner>();
+			NetworkCenter.Connect();
+			Assert.True(Frames.WaitFor(() => NetworkCenter.client.hasConnected()));
+			ConfirmWindow confirm = Confirm();
+			bool signedIn = false;
+			GameServer.WebServices.AppVersion = "1.1.0";
+			try
+			{
+				NetworkCenter.Login(() => signedIn = true);
+				Assert.True(Frames.WaitFor(() => ConfirmWindow.isActive));
+			}
+			finally
+			{
+				GameServer.WebServices.AppVersion = "1.0.0";
+			}
+			// The window wraps its text at spaces.
+			Assert.Equal(StaticData.textSettings.NEW_VERSION_TEXT, confirm.words.text.Replace("\n", " ").Trim());
+			Assert.False(signedIn);
 		}
 
 		[Fact]
@@ -97,6 +137,43 @@ namespace Tests
 			Assert.False(response.needUpdate);
 			Assert.Equal("market://details?id=com.lantevan.zombiestorm", response.url);
 			Assert.Equal("0", AssetDownLoadControl.needUpdateForce);
+		}
+
+		[Fact]
+		public void AFirstStartDownloadsTheUSAPackOnceAndABattleLoadsItsZombieFromIt()
+		{
+			Frames.StartServer();
+			Fight.Battle(100107);
+			new GameObject("Runner").AddComponent<MainThreadRunner>();
+			ZombieData.InitZombieTypesInLevel();
+			ConfirmWindow confirm = Confirm();
+			// What the DownloadWindow prefab holds.
+			DownloadWindow window = Fight.Build<DownloadWindow>("DownloadWindow");
+			foreach (TouchableObject button in new[] { window.okButton, window.cancelButton, window.cancelDownloadBt })
+				Frames.Part<NativeTextSprite>(button.transform, "Text");
+			Fight.Set(window.bossIcon, "animationAsset", ScriptableObject.CreateInstance<GAFAnimationAsset>());
+			EngineHost.AddAsset(Fight.prefabs, "Local/CommonUI/DownloadWindow", window.gameObject);
+			string pack = StorageManager.GetFullPath("Package");
+			if (Directory.Exists(pack)) Directory.Delete(pack, true);
+
+			// On Wi-Fi the player is asked first; OK downloads the pack and saves its version.
+			IEnumerator check = AssetDownLoadControl.RoutineCheckUSAResourcesVersion();
+			Assert.True(Frames.WaitFor(() => check.MoveNext() && ConfirmWindow.isActive));
+			// The window's show animation ends before the tap.
+			EngineHost.RunFrames(40);
+			Frames.Tap(confirm.okButton);
+			Assert.True(Frames.WaitFor(() => !check.MoveNext()));
+			Assert.Equal(new[] { "Boss0.unity3d", "Device4.unity3d", "Device5.unity3d", "ExternalPrefabs.unity3d", "Zombie_100004.unity3d", "versionUSA" },
+				Directory.GetFiles(pack).Select(Path.GetFileName).Order(StringComparer.Ordinal));
+
+			// The next start has version 1: nothing is offered, so the check ends with no prompt to
+			// answer. A battle loads the saved zombie.
+			check = AssetDownLoadControl.RoutineCheckUSAResourcesVersion();
+			Assert.True(Frames.WaitFor(() => !check.MoveNext()));
+			bool done = false;
+			SceneController.ToScene(SceneType.Battle, null, () => done = true);
+			Assert.True(Frames.WaitFor(() => done));
+			Assert.True(AssetBundleManager.Contains("file://" + pack + "/Zombie_100004.unity3d"));
 		}
 
 		[Fact]

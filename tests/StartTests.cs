@@ -36,6 +36,8 @@ namespace Tests
 			EngineHost.Step();
 			PlayerPrefs.DeleteKey(NetworkCenter.USER_DATA);
 			GameGlobal.Guid = System.Guid.NewGuid().ToString();
+			// This device has the USA pack already (its download is job 6's).
+			StorageManager.SaveAssetsVersion(1, ResourceType.USA);
 			LoadingObjects();
 			new GameObject("Boot").AddComponent<GameBoot>();
 

@@ -131,7 +131,7 @@ public class AssetDownLoadControl
         }
     }
     /*检查下载USA资源包*/
-    private static IEnumerator RoutineCheckUSAResourcesVersion()
+    public static IEnumerator RoutineCheckUSAResourcesVersion()
     {
         bool gotRet = false;
         DynamicResources.CheckAndDownloadUSAAsset(name =>

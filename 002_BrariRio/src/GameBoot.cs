@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The BootStrap scene's boot object: the log file, prefs, the boot then the common bundles, the
-/// version check, the connection, sign-in and the request for Home. Where the scene holds an
-/// ImeLoginWindow, that window signs the player in and asks for the next scene itself.
+/// version check, the connection, sign-in, the USA pack and the request for Home. Where the scene
+/// holds an ImeLoginWindow, that window signs the player in and asks for the next scene itself.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -37,10 +37,16 @@ public class GameBoot : MonoBehaviour
 		{
 			yield break;
 		}
-		NetworkCenter.Login(() => NetworkCenter.InitialGameData(() =>
+		bool signedIn = false;
+		NetworkCenter.Login(() => NetworkCenter.InitialGameData(() => signedIn = true));
+		while (!signedIn)
 		{
-			ZombieData.InitZombieTypesInLevel();
-			LoadingView.LoadLevelAsync(SceneType.Home);
-		}));
+			yield return 0;
+		}
+		ZombieData.InitZombieTypesInLevel();
+		// Every battle loads bundles of the USA pack (module 0): it is checked for, and downloaded
+		// on a first start, before Home.
+		yield return StartCoroutine(AssetDownLoadControl.RoutineCheckUSAResourcesVersion());
+		LoadingView.LoadLevelAsync(SceneType.Home);
 	}
 }

@@ -17,10 +17,12 @@ namespace GameServer
 {
     public static class WebServices
     {
-        public const string AppVersion = "1.0.0";
+        // The app version published: GAMESERVER_APP_VERSION, read at the start (default 1.0.0); a
+        // newer one than the client's asks it to update.
+        public static string AppVersion = Environment.GetEnvironmentVariable("GAMESERVER_APP_VERSION") ?? "1.0.0";
 
-        // Resource modules 0 (USA), 1 (Russia), 2 (Halloween): the files in packs/<module>/ beside
-        // the program make version 1 of that module.
+        // Resource modules 0 (USA), 1 (Russia), 2 (Halloween): the files in packs/<module>/ (blank
+        // art bundles, copied beside the program) make version 1 of that module.
         const int ModuleCount = 3;
         static readonly string packsDir = Path.Combine(AppContext.BaseDirectory, "packs");
         static readonly string cacheDir = Path.Combine(AppContext.BaseDirectory, "data", "webcache");
