@@ -18,6 +18,8 @@ namespace Tests
 			// them on again, and an earlier test may leave positions cached or a finger pressed.
 			TouchManager.SetAllTouchAble(true);
 			TouchManager.Quit();
+			// So is the scene history: an earlier test may have left a battle.
+			SceneController.Reset();
 		}
 
 		/// <summary>A 1280x720 Camera2D at the origin, so a world point (x, y) is screen (640 + x, 360 + y).</summary>
