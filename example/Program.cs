@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 // The Unity player's part, and no more: the BootStrap scene holds the boot object, and frames run
-// until the game has signed the player in, or a limit passes. Scenes and
-// prefabs are not written, so what needs one stops there and says so in the log.
+// until the game has signed the player in, or a limit passes. Scenes and prefabs are not written,
+// so what needs one stops there and says so in the log.
 class Program
 {
 	static int Main(string[] args)

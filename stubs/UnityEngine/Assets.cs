@@ -113,8 +113,8 @@ namespace UnityEngine
 		public bool Contains(string name) { return _texts.ContainsKey(name); }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		/// <summary>A text entry is a TextAsset; an object the host put in (EngineHost.AddAsset) is
-		/// itself, or its component of the type asked for; art the bundle lacks is a blank placeholder; a prefab or a text it lacks is null, as
-		/// Unity gives null.</summary>
+		/// itself, or its component of the type asked for; art the bundle lacks is a blank
+		/// placeholder; a prefab or a text it lacks is null, as Unity gives null.</summary>
 		public Object Load(string name, Type type)
 		{
 			if (_unloaded) return null;
