@@ -23,16 +23,7 @@ namespace Tests
 		/// window's Get button at the origin.</summary>
 		static SettingWindow Windows()
 		{
-			GameObject confirm = new GameObject("ConfirmWindow");
-			confirm.SetActive(false);
-			ConfirmWindow c = confirm.AddComponent<ConfirmWindow>();
-			c.title = Text(confirm.transform, "Title");
-			c.words = Text(confirm.transform, "Words");
-			c.okButton = Frames.Part<TouchableObject>(confirm.transform, "Ok");
-			c.cancelButton = Frames.Part<TouchableObject>(confirm.transform, "Cancel");
-			Text(confirm.transform, "Ok/Text");
-			Text(confirm.transform, "Cancel/Text");
-			confirm.SetActive(true);
+			Fight.Confirm();
 
 			GameObject go = new GameObject("SettingWindow");
 			go.SetActive(false);

@@ -83,11 +83,7 @@ namespace Tests
 			Online();
 			TopBar();
 			Fight.Build<ComboViewer>("ComboEffect").gameObject.SetActive(true);
-			ConfirmWindow confirm = Fight.Build<ConfirmWindow>("ConfirmWindow");
-			Frames.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
-			Frames.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
-			confirm.okButton.rectangle.Size = new Vector2(100, 50);
-			confirm.gameObject.SetActive(true);
+			ConfirmWindow confirm = Fight.Confirm();
 			EngineHost.AddAsset(Fight.prefabs, "Local/CommonUI/WarningText", Fight.Build<TipsWordsView>("WarningText").gameObject);
 			UserInformation.AddGun((int)GunType.Betrayer);
 			UserInformation.mainGunId = (int)GunType.Betrayer;

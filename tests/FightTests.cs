@@ -95,6 +95,19 @@ namespace Tests
 			return c;
 		}
 
+		/// <summary>What the ConfirmWindow prefab holds, closed, its OK button 100 by 50.</summary>
+		public static ConfirmWindow Confirm()
+		{
+			ConfirmWindow confirm = Build<ConfirmWindow>("ConfirmWindow");
+			Frames.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
+			Frames.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
+			confirm.words.font = new Font("Arial");
+			confirm.okButton.rectangle.Size = new Vector2(100, 50);
+			confirm.gameObject.SetActive(true);
+			confirm.Hide();
+			return confirm;
+		}
+
 		/// <summary>A bullet prefab: inactive, sprite-sized.</summary>
 		public static T Bullet<T>() where T : Component
 		{

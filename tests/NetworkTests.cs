@@ -26,18 +26,6 @@ namespace Tests
 		{
 		}
 
-		/// <summary>What the ConfirmWindow prefab holds, closed.</summary>
-		static ConfirmWindow Confirm()
-		{
-			ConfirmWindow confirm = Fight.Build<ConfirmWindow>("ConfirmWindow");
-			Frames.Part<NativeTextSprite>(confirm.okButton.transform, "Text");
-			Frames.Part<NativeTextSprite>(confirm.cancelButton.transform, "Text");
-			confirm.words.font = new Font("Arial");
-			confirm.gameObject.SetActive(true);
-			confirm.Hide();
-			return confirm;
-		}
-
 		static uint LoginAs(string guid)
 		{
 			GameGlobal.Guid = guid;
@@ -69,7 +57,7 @@ namespace Tests
 			new GameObject("Runner").AddComponent<MainThreadRunner>();
 			NetworkCenter.Connect();
 			Assert.True(Frames.WaitFor(() => NetworkCenter.client.hasConnected()));
-			ConfirmWindow confirm = Confirm();
+			ConfirmWindow confirm = Fight.Confirm();
 			bool signedIn = false;
 			GameServer.WebServices.AppVersion = "1.1.0";
 			try
@@ -146,7 +134,7 @@ namespace Tests
 			Fight.Battle(100107);
 			new GameObject("Runner").AddComponent<MainThreadRunner>();
 			ZombieData.InitZombieTypesInLevel();
-			ConfirmWindow confirm = Confirm();
+			ConfirmWindow confirm = Fight.Confirm();
 			// What the DownloadWindow prefab holds.
 			DownloadWindow window = Fight.Build<DownloadWindow>("DownloadWindow");
 			foreach (TouchableObject button in new[] { window.okButton, window.cancelButton, window.cancelDownloadBt })
