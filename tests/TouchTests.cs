@@ -67,6 +67,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TextSpriteMeasuresItsLinesInAnInstantiatedFont()
+		{
+			Frames.NewScene();
+			TextFont font = ScriptableObject.CreateInstance<TextFont>();
+			Rect[] rects = { new Rect(0, 0, 10, 20), new Rect(10, 0, 8, 20), new Rect(18, 0, 12, 20), new Rect(30, 0, 14, 20) };
+			font.Apply("0123".ToCharArray(), rects, new[] { new Material(Shader.Find("Sprite")) }, 128, 32);
+			TextSprite sprite = new GameObject("Text").AddComponent<TextSprite>();
+			sprite.font = Object.Instantiate(font);
+
+			sprite.text = "301\n2";
+			// The widest line is 14 + 10 + 8; two lines of the default lineHeight 30.
+			Assert.Equal(new Vector2(32, 60), sprite.textMesh.LocalSize);
+			Assert.Equal(16, sprite.textMesh.mesh.vertices.Length);
+		}
+
+		[Fact]
 		public void TouchThatMovesOutGetsUpAndNoClick()
 		{
 			Frames.NewScene();

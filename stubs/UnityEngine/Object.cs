@@ -94,8 +94,9 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (source == null)
 			{
-				Object copy = original.CloneShallow();
+				Object copy = original is ScriptableObject ? (Object)CopyOf(original, new Dictionary<object, object>()) : original.CloneShallow();
 				copy.name = original.name + "(Clone)";
+				if (copy is ScriptableObject) Messages.Call(copy, "OnEnable");
 				return copy;
 			}
 			Dictionary<object, object> map = new Dictionary<object, object>();
