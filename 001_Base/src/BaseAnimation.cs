@@ -41,10 +41,11 @@ public class BaseAnimation
 		{
 				_isPlaying = false;
 				_firstExcute = true;
-				// Cleared after the call, so the callback runs at most once per Play.
+				// Cleared before the call, so the callback runs at most once per Play.
 				if (delegateAnimEnd != null) {
-						delegateAnimEnd ();
+						DelegateAnimEnd callback = delegateAnimEnd;
 						delegateAnimEnd = null;
+						callback ();
 				}
 		}
 
