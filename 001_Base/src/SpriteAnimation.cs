@@ -206,10 +206,11 @@ public class SpriteAnimation : BaseMonoBehaviour {
         // Uses strict >, and at most one frame is advanced per Update even after a long delta.
         if (_timeCount > frameDuration)
         {
+            bool startedQueued = isLastFrame && _queueList.Count > 0;
             if (isLastFrame)
             {
-                // Starting a queued sequence resets its frame to 0, and the ToNextFrame below then
-                // moves to frame 1.
+                // Starting a queued sequence resets its frame to 0, which is then shown without
+                // advancing.
                 CheckQueueAndPlay();
                 if(delegateSequenceEnd != null) { delegateSequenceEnd(currentSequenceName); }
             }
@@ -219,7 +220,7 @@ public class SpriteAnimation : BaseMonoBehaviour {
             }
 
             // A handler may have called Stop, in which case the frame is not advanced.
-            if (_isPlaying)
+            if (_isPlaying && !startedQueued)
             {
                 sprite.SetImageRegion(ToNextFrame());
                 // Subtracting keeps the leftover time, e.g. 1.3s against a duration of 1 leaves
