@@ -22,7 +22,9 @@ public class TextFont : ScriptableObject {
 	[SerializeField]
 	Material[] _materials;
 	Dictionary<char,Rect> _dic;
+	[SerializeField]
 	int _textureWidth;
+	[SerializeField]
 	int _textureHeight;
 	[SerializeField]
 	string _keys = string.Empty;
@@ -30,8 +32,7 @@ public class TextFont : ScriptableObject {
 	Rect[] _values  = new Rect[0];
 
 	/// <summary>
-	/// The texture size is not serialized; after a reload it is 0, and GetRatioFrame then divides
-	/// by zero unless Apply is called again.
+	/// The texture size is serialized with the glyph data, so it survives a reload.
 	/// </summary>
 	public void Apply(char[] keys, Rect[] values, Material[] materials, int texWidth, int  texHeight){
 
@@ -40,6 +41,7 @@ public class TextFont : ScriptableObject {
 		this._materials = materials;
 		this._textureWidth = texWidth;
 		this._textureHeight = texHeight;
+		InitDictionary();
 
 	}
 
@@ -70,8 +72,8 @@ public class TextFont : ScriptableObject {
 	}
 
 	/// <summary>
-	/// Contains, GetSize and GetRatioFrame read _dic directly; they rely on OnEnable having built
-	/// it. GetSize and GetRatioFrame throw for an unknown key.
+	/// Contains, GetSize and GetRatioFrame read _dic directly; they rely on OnEnable or Apply having
+	/// built it. GetSize and GetRatioFrame throw for an unknown key.
 	/// </summary>
 	public bool Contains(char key)
 	{
