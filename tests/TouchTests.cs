@@ -38,6 +38,14 @@ namespace Tests
 			Frames.Touch(TouchPhase.Began, 300, 0);
 			Frames.Touch(TouchPhase.Ended, 300, 0);
 			Assert.Empty(events);
+
+			// A touch the system cancels lifts the button with no click, and the next touch
+			// elsewhere reaches nothing.
+			Frames.Touch(TouchPhase.Began, 10, -20);
+			Frames.Touch(TouchPhase.Canceled, 10, -20);
+			Frames.Touch(TouchPhase.Began, 300, 0);
+			Frames.Touch(TouchPhase.Ended, 300, 0);
+			Assert.Equal(new[] { "button:down", "button:up" }, events);
 		}
 
 		[Fact]

@@ -205,6 +205,24 @@ public static class TouchManager
                 case TouchPhase.Ended:
                     DispatchUpEvent(touch.fingerId, TouchWrapper.GetTouchPositionByIndex(i));
                     break;
+                case TouchPhase.Canceled:
+                    if (_touchableMap.ContainsKey(touch.fingerId))
+                    {
+                        List<TouchableObject> canceledObjects = _touchableMap[touch.fingerId];
+                        TouchWrapper cw = _touchWrapperMap[touch.fingerId];
+                        cw.position = TouchWrapper.GetTouchPositionByIndex(i);
+                        if (_enableTouch)
+                        {
+                            for (int j = canceledObjects.Count - 1; j >= 0; j--)
+                            {
+                                if (canceledObjects[j].isPressed)
+                                    canceledObjects[j].NotifyUp(cw);
+                            }
+                        }
+                        canceledObjects.Clear();
+                        cw.lastPosition = cw.position;
+                    }
+                    break;
             }
 
             // With multi-touch off, only the first touch is ever dispatched.
