@@ -96,8 +96,8 @@ public class UITextInput : BaseMonoBehaviour {
                 }
 
                 UITextInput.focusedTextInputInstance = this;
-                // Writes the raw text, so password masking is not applied while active.
-                textSprite.text = _text;
+                // Redraws the text through the setter, so password masking is applied.
+                text = _text;
 
                 SetCursoTo(textSprite.text.Length);
 				// A keyboard is opened for every activation.
