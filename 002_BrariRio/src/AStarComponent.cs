@@ -154,6 +154,7 @@ public class AStarComponent : MonoBehaviour {
 	/// </summary>
 	public void ChangePath () {
 	     _pathWrapper = null;
+	     _isArriveLastNode = false;
 	     _destinationIndex = Random.Range(0, (MapTool.WALL_POINT_GRID.Length / 2));
 		 
 		 // Marks the current cell walkable first, otherwise A* could not start from the cell the
