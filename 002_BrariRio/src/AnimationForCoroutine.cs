@@ -332,14 +332,14 @@ public class AnimationForCoroutine:MonoBehaviour
         var text = textSprite.text + " ";
         var finalText = text;
         var count = 0;
-        var num2 = 0;
+        var num2 = -1;
         var num = 0;
         char[] characters = text.ToCharArray();
         for (var i = 0; i < characters.Length; i++)
         {
             if (Char.IsWhiteSpace(characters[i]))
             {
-                if (length < textSprite.CalculateWidth(num, i - num, count))
+                if (num2 >= 0 && length < textSprite.CalculateWidth(num, i - num, count))
                 {
                     // Replaces the previous space, num2, so the overflowing word moves to the next
                     // line.
@@ -458,6 +458,8 @@ public class AnimationForCoroutine:MonoBehaviour
         {
             amount -= delta;
             currentValue += delta;
+            if ((delta > 0 && amount <= 0) || (delta < 0 && amount >= 0))
+                currentValue = to;
             if (OnChange != null)
                 OnChange(currentValue);
             yield return 0;
