@@ -110,12 +110,12 @@ public class BlackBatComponent : BaseMonoBehaviour {
 	
 	void Update () {
 	   
-	   // Speed 0 pauses the tween. Any other frame after a pause resumes it, so a pause lasts only
+	   // Speed 0 pauses the tween. A frame with nonzero speed after a pause resumes it, so a pause lasts
 	   // while speed stays 0.
 	   if(zombie.property.speed.value == 0 && !_itweenPause){
 	      _itweenPause = true;
 		  iTween.Pause(base.gameObject);
-	   }else if(_itweenPause){
+	   }else if(_itweenPause && zombie.property.speed.value != 0){
 	      _itweenPause = false;
 		  iTween.Resume(base.gameObject);
 	   }
