@@ -235,9 +235,13 @@ namespace Tests
 			Assert.Equal(0.9f, GameObject.Find("BossBlood(Clone)").transform.Find("Blood1").GetComponent<Sprite>().meshWrapper.Part.width, 4);
 			Assert.False(GameFlag.gameWin);
 
+			// A second hit in the same frame counts no second kill.
+			int kills = NoticeAndActivityData.killZombieTotalAmount;
 			BossControl.instance.BossHurt(2700, BeAttackType.Normal, 1);
+			BossControl.instance.BossHurt(10, BeAttackType.Normal, 1);
 			Assert.True(EngineHost.RunUntil(() => GameFlag.bossDestroy, 200));
 			Assert.True(GameFlag.gameWin);
+			Assert.Equal(kills + 1, NoticeAndActivityData.killZombieTotalAmount);
 		}
 	}
 }

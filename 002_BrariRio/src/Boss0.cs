@@ -490,8 +490,8 @@ public class Boss0 : BaseMonoBehaviour
             _beAttackRightHand++;
         }
 
-        // Each further hit at zero life or below starts Dead again.
-        if (_life <= 0)
+        // The first hit at zero life or below starts Dead; later hits do not start it again.
+        if (_life <= 0 && _status != DEAD)
         {
             StartCoroutine("Dead");
         }
@@ -645,8 +645,8 @@ public class Boss0 : BaseMonoBehaviour
             }
             else
             {
-                // Reached only when the body clip or its current sequence is missing; the loop
-                // keeps running and sets the failure flag every frame.
+                // Reached only when the body clip or its current sequence is missing; the failure
+                // flag ends the battle, and isGameOver then ends this loop.
                 GameFlag.gameFailed = true;
             }
         }
