@@ -57,6 +57,11 @@ public class Boss2walk : BaseMonoBehaviour
 		_walkSideSpriteAnimation.delegateSequenceMiddle += PlayWalkSound;
 	}
 	
+	void OnDisable()
+	{
+		_isTimeWaiting = false;
+	}
+	
 	void OnDestroy()
 	{
 		_walkFrontSpriteAnimation.delegateSequenceMiddle -= PlayWalkSound;
@@ -175,6 +180,7 @@ public class Boss2walk : BaseMonoBehaviour
 	/// The wait.
 	/// </returns>
 	int _count;
+	bool _isTimeWaiting;
 	/// <summary>
 	/// After 5 seconds it waits until the boss is within x = ±180, then counts one move. Every
 	/// third move asks for the hot state, and the others ask for a stop.
@@ -206,6 +212,7 @@ public class Boss2walk : BaseMonoBehaviour
 			}
 
 		}
+		_isTimeWaiting = false;
 		
 		
 	}
@@ -243,9 +250,13 @@ public class Boss2walk : BaseMonoBehaviour
 				transform.Translate(_speed *Time.deltaTime * 30, 0, 0);	
 				
 				
-				// This runs every frame, so a new TimeWait coroutine starts each frame the boss
-				// walks sideways.
-				StartCoroutine("TimeWait");
+				// This runs every frame, so a new TimeWait coroutine starts only when none is
+				// already running while the boss walks sideways.
+				if (!_isTimeWaiting)
+				{
+					_isTimeWaiting = true;
+					StartCoroutine("TimeWait");
+				}
 			}
 			
 		}
