@@ -232,8 +232,7 @@ public class BossBlood : BaseMonoBehaviour
 	/// </param>
 	private void SetBloodIndex(int index)
 	{
-        // Moving to a lower segment hides the segment above it, and only the first time, while the
-        // lower one is still inactive.
+        // Moving to a lower segment hides the segments above it.
         switch (index)
         {
             case 0:
@@ -243,14 +242,15 @@ public class BossBlood : BaseMonoBehaviour
                 }
                 break;
             case 1:
-                if (!blood2.gameObject.activeSelf)
+                if (blood1.gameObject.activeSelf)
                 {
                     blood1.gameObject.SetActive(false);
                 }				
                 break;
             case 2:
-                if (!blood3.gameObject.activeSelf)
+                if (blood2.gameObject.activeSelf)
                 {
+                    blood1.gameObject.SetActive(false);
                     blood2.gameObject.SetActive(false);
                 }			
                 break;
