@@ -68,9 +68,9 @@ namespace BrariRio
             uuid = (uint)IPAddress.NetworkToHostOrder((int)br.ReadUInt32());
             DataType = (ushort)IPAddress.NetworkToHostOrder((short)br.ReadUInt16());
 
-            // Subtracts only the 2-byte type, so the limit includes the 4 uuid bytes; Math.Min
+            // Subtracts the 4-byte uuid and the 2-byte type; Math.Min
             // keeps the read inside the buffer.
-            long length = (long)header.totalLen - header.headerLen - 2;
+            long length = (long)header.totalLen - header.headerLen - 6;
             if (length < 0)
             {
                 throw new InvalidDataException("Invalid total length: " + header.totalLen);
