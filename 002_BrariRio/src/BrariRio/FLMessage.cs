@@ -179,7 +179,7 @@ namespace BrariRio
         public override byte[] encode()
         {
             byte[] buffer = null;
-            int dataLen = 5, extraLen = 20;
+            int dataLen = 3, extraLen = 20;
 
             header.msgType = (ushort)MESSAGE_TYPES.MSG_LOGON_REP;
             if (header.optionData != null)
@@ -187,8 +187,12 @@ namespace BrariRio
                 extraLen += header.optionData.Length;
             }
 
-            // totalLen counts only the 3 fixed body bytes plus a 2 the layout does not use, and
-            // leaves LogonReplyData out.
+            if (LogonReplyData != null)
+            {
+                dataLen += LogonReplyData.Length;
+            }
+
+            // totalLen counts the 3 fixed body bytes plus LogonReplyData.
             header.totalLen = (uint)(extraLen + dataLen);
 
             MemoryStream ms = new MemoryStream((int)header.totalLen);
