@@ -58,12 +58,10 @@ namespace BrariRio.Transport
                             if (networkStream.CanWrite)
                                 networkStream.Write(msg, 0, msg.Length);
                         }
-                    }
-                    else
-                    {
-                        _trigger.WaitOne();
+                        continue;
                     }
                 }
+                _trigger.WaitOne();
             }
         }
 
