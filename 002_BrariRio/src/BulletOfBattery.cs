@@ -83,12 +83,12 @@ public class BulletOfBattery : BaseMonoBehaviour {
 				}
 			}
 			break;
-		// Damage is spread over five seconds by the coroutine, which stops if the bullet object is
-		// deactivated.
+		// Damage is spread over five seconds by the coroutine, which runs on the zombie so that it
+		// outlives the bullet.
 		case BatteryType.Antidote:
 			for (int i = 0; i < _zombieList.Count; i++) {
 				if (Vector2.Distance(Position, _zombieList[i].Center) < 50) {
-					StartCoroutine(AntidoteDamage(_zombieList[i]));
+					_zombieList[i].StartCoroutine(AntidoteDamage(_zombieList[i]));
 					gameObject.SetActive(false);
 					break;
 				}
