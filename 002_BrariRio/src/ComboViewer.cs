@@ -356,6 +356,8 @@ public class ComboViewer : MonoBehaviour
                 {
                     comboReward.SetActive(false);
                 }
+                // The count was already cleared before the first yield; a newer combo may be running now.
+                yield break;
                 
             }
 
