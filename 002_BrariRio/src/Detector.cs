@@ -31,8 +31,9 @@ public class Detector : BaseMonoBehaviour {
 			_flag = 1;
 		else
 			_flag = -1;
-		// The body moves half a unit per frame, up while lit and down while dark.
-		body_up.transform.Translate(new Vector3(0, _flag * 0.5f, 0));
+		// The body moves 15 units a second (half a unit a frame at 30 frames a second), up while lit
+		// and down while dark.
+		body_up.transform.Translate(new Vector3(0, _flag * 15f * Time.deltaTime, 0));
 	}
 	void Update() {
 		LightFlashing();
