@@ -141,9 +141,9 @@ public class DevicePropertyInfo : MonoBehaviour
         {
             starAmount = UserInformation.GetDeviceLevel(_type);
         }
-        for (int k = 0; k < starAmount; k++)
+        for (int k = 0; k < _starList.Count; k++)
         {
-            _starList[k].SetActive(true);
+            _starList[k].SetActive(k < starAmount);
         }
         DeviceBaseData deviceData = DeviceDataSettings.GetDeviceData(_type);
         for (int i = 0; i < _powerItems.Count; i++)
