@@ -33,8 +33,7 @@ public class DeviceShowBattery : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Aims at the first active zombie, but damage always goes to zombieList[0], which may be a
-	/// different zombie.
+	/// Aims at the first active zombie and damages that same zombie.
 	/// </summary>
 	private IEnumerator CreateBullet () {
 		while(true)	{
@@ -58,7 +57,7 @@ public class DeviceShowBattery : MonoBehaviour {
 				if(zombieList.Count != 0){
 					if(!SoundManager.closeSound && !BackController.hasWindowOpen)
 						this.gameObject.audio.Play();
-					zombieList[0].Hurt(60);
+					zombieList[j].Hurt(60);
 				}
 				// One shot per second while a target exists; with no target it rechecks every
 				// frame.
