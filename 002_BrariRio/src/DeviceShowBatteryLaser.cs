@@ -50,8 +50,8 @@ public class DeviceShowBatteryLaser : MonoBehaviour {
 		while(true){
 			if(!SoundManager.closeSound && !BackController.hasWindowOpen)
 				this.gameObject.audio.Play();
-			// Rises 12 units, then drops 12, in 3-second halves; each move shows the laser again
-			// on completion.
+			// Rises 12 units and shows the laser on completion; Update stops this when the attack
+			// phase ends, 3 seconds later.
 			iTween.MoveBy(top, iTween.Hash("amount",new Vector3(0,12,0),"time",1,"easetype", iTween.EaseType.linear, "oncomplete","OnMoveComplete","oncompletetarget",this.gameObject));
 			yield return new WaitForSeconds(3);
 			iTween.MoveBy(top, iTween.Hash("amount",new Vector3(0,-12,0),"time",1,"easetype", iTween.EaseType.linear, "oncomplete","OnMoveComplete","oncompletetarget",this.gameObject));
@@ -85,10 +85,12 @@ public class DeviceShowBatteryLaser : MonoBehaviour {
 				
 		}
 		else{
-			// Runs once per attack phase ending; it lowers the top by 15 units and hides the
-			// laser.
+			// Runs once per attack phase ending; it stops the body, lowers the top by the 12 units
+			// it rose and hides the laser.
 			if(_isBegin){
-				iTween.MoveBy(top,iTween.Hash("amount",new Vector3(0,-15,0),"time",.5F,"easetype",iTween.EaseType.linear));
+				StopCoroutine("ControlBody");
+				iTween.Stop(top);
+				iTween.MoveBy(top,iTween.Hash("amount",new Vector3(0,-12,0),"time",.5F,"easetype",iTween.EaseType.linear));
 				_isBegin = false;
 				laser.SetActive(false);
 			}
