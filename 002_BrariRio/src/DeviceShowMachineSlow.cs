@@ -55,7 +55,7 @@ public class DeviceShowMachineSlow : BaseMonoBehaviour {
 		_mesh.Color=new Color(1,1,1,0);
 		yield return StartCoroutine(AnimationForCoroutine.RectMeshFadeIn(water.transform,2.0f,0,1));
 		
-		_acidSpriteAnimation.Play();		
+		acidSpriteAnimation.Play();		
 	}
 	
 	void Update () {
