@@ -118,7 +118,8 @@ public class DeviceShowMachineStop : BaseMonoBehaviour {
 				if(zombieList[i].Position.y - Position.y < -70){
 					DeviceZombieControl.instance.DestroyZombie(zombieList[i].deviceType,zombieList[i]);
 					zombieList.Remove(zombieList[i]);
-					_statusList[i] = 0;
+					_statusList.RemoveAt(i);
+					_statusList.Add(0);
 				}
 			}
 		}
