@@ -165,7 +165,7 @@ public class DeviceZombie : BaseMonoBehaviour
         {
             // The corpse is a separate object placed slightly behind the zombie. It plays once,
             // then fades, then is handed back to the control.
-            dead = DeviceZombieControl.instance.CreateDead();
+            GameObject corpse = dead = DeviceZombieControl.instance.CreateDead();
             dead.transform.localScale = new Vector3(0.7f, 0.7f, 1);
             dead.GetComponent<Sprite>().meshWrapper.Color = new Color(1, 1, 1, 1);
             dead.GetComponent<SpriteAnimation>().Play();
@@ -173,12 +173,12 @@ public class DeviceZombie : BaseMonoBehaviour
             dead.transform.position = gameObject.transform.position + new Vector3(0, 0, 0.1f);
             dead.GetComponent<SpriteAnimation>().delegateSequenceEnd = (string name) =>
             {
-                dead.GetComponent<SpriteAnimation>().Stop();
-                dead.GetComponent<SlowDisappear>().StartDisappearAction(true);
+                corpse.GetComponent<SpriteAnimation>().Stop();
+                corpse.GetComponent<SlowDisappear>().StartDisappearAction(true);
             };
             dead.GetComponent<SlowDisappear>().delegateEndOfDead = () => 
             {
-                DeviceZombieControl.instance.DestroyDead(dead);
+                DeviceZombieControl.instance.DestroyDead(corpse);
             };
             // The zombie is handed to the control and then removed from its type list, in this
             // order.
