@@ -134,7 +134,7 @@ namespace Tests
 			Fight.Battle(100107);
 			new GameObject("Runner").AddComponent<MainThreadRunner>();
 			ZombieData.InitZombieTypesInLevel();
-			ConfirmWindow confirm = Fight.Confirm();
+			Fight.Confirm();
 			// What the DownloadWindow prefab holds.
 			DownloadWindow window = Fight.Build<DownloadWindow>("DownloadWindow");
 			foreach (TouchableObject button in new[] { window.okButton, window.cancelButton, window.cancelDownloadBt })
@@ -144,13 +144,10 @@ namespace Tests
 			string pack = StorageManager.GetFullPath("Package");
 			if (Directory.Exists(pack)) Directory.Delete(pack, true);
 
-			// On Wi-Fi the player is asked first; OK downloads the pack and saves its version.
+			// On Wi-Fi the pack downloads with no prompt, and its version is saved.
 			IEnumerator check = AssetDownLoadControl.RoutineCheckUSAResourcesVersion();
-			Assert.True(Frames.WaitFor(() => check.MoveNext() && ConfirmWindow.isActive));
-			// The window's show animation ends before the tap.
-			EngineHost.RunFrames(40);
-			Frames.Tap(confirm.okButton);
 			Assert.True(Frames.WaitFor(() => !check.MoveNext()));
+			Assert.False(ConfirmWindow.isActive);
 			Assert.Equal(new[] { "Boss0.unity3d", "Device4.unity3d", "Device5.unity3d", "ExternalPrefabs.unity3d", "Zombie_100004.unity3d", "versionUSA" },
 				Directory.GetFiles(pack).Select(Path.GetFileName).Order(StringComparer.Ordinal));
 

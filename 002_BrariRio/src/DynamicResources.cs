@@ -50,7 +50,7 @@ public class DynamicResources
 
 	private static bool CheckWifiAndDownload(AssetVersionInfo info, string tipsString, Action<string> onStartDownload, Action onDone){
 		NetworkReachability result = Application.internetReachability;   
-		if(result == NetworkReachability.ReachableViaLocalAreaNetwork){//socket连接，但是是由于WIFI连接
+		if(result == NetworkReachability.ReachableViaCarrierDataNetwork){//移动数据网络连接
 			
 			float assetsSize = 0.0f;
 			
@@ -140,7 +140,7 @@ public class DynamicResources
 					if(info == null)
 					{
 						Debug.LogError("AssetVersionInfo is null!");
-						ShowCheckVersionFailedDialog(onStartDownload, onDone);
+						ConfirmWindow.GetInstance ().ShowOptionalWindow (StaticData.textSettings.VERSION_CHECK_FAILED, () => { CheckAndDownHalloweenAssets(onStartDownload, onDone); }, () => { });
 					}
 					else
 					{
@@ -181,7 +181,7 @@ public class DynamicResources
 					if(info == null)
 					{
 						
-						ShowCheckVersionFailedDialog(onStartDownload, onDone);
+						ConfirmWindow.GetInstance ().ShowOptionalWindow (StaticData.textSettings.VERSION_CHECK_FAILED, () => { CheckAndDownloadUSAAsset(onStartDownload, onDone); }, () => { });
 					}
 					else
 					{
