@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Email binding panel; the close button hides it and submit only logs the entered account and
-/// password.
+/// Email binding panel; the close button hides it and submit only logs the entered account.
 /// </summary>
 public class EmailBind : MonoBehaviour {
 
@@ -31,7 +30,7 @@ public class EmailBind : MonoBehaviour {
 
     private void BindEmail()
     {
-        Debug.Log("account:  " + accout.text + "   password:  " + password.text);
+        Debug.Log("account:  " + accout.text);
     }
 
     public void Show()
