@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 [RequireComponent(typeof(Obstacle))]
 public class FanSlower : BaseMonoBehaviour {
@@ -9,21 +10,27 @@ public class FanSlower : BaseMonoBehaviour {
 
 	private bool _isBegin;
 	private Obstacle _obs;
+	private HashSet<Zombie> _slowed = new HashSet<Zombie>();
 	void Awake() {
 		_isBegin = false;
 		_obs = GetComponent<Obstacle>();
 		_obs.delegateOnZombieEnter = (Zombie z) => {
+			// A zombie that died in range got no leave; its pooled object enters afresh.
+			_slowed.Remove(z);
 			// Slows only zombies within 50 units horizontally and above the fan.
 			if (Mathf.Abs(z.Position.x - transform.position.x) < 50) {
 				if (z.Position.y > transform.position.y) {
 					// Effect is a percentage; leaving multiplies by its inverse, which assumes it
 					// is not zero.
 					z.property.speed.SetValueByMultiple(_obs.effect / 100);
+					_slowed.Add(z);
 				}
 			}
 		};
 		_obs.delegateOnZombieLeave = (Zombie z) => {
-			z.property.speed.SetValueByMultiple(100 / _obs.effect);
+			if (_slowed.Remove(z)) {
+				z.property.speed.SetValueByMultiple(100 / _obs.effect);
+			}
 		};
 	}
 
