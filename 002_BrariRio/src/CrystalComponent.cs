@@ -46,7 +46,7 @@ public class CrystalComponent : MonoBehaviour {
 	}
 	
 	private void Counterattack (float hurt, BeAttackType type) {
-	    if(zombie.beAttackType == BeAttackType.Laser){
+	    if(type == BeAttackType.Laser){
 		   _fog.SetActive(true);
 		   _fog.GetComponent<SpriteAnimation>().delegateSequenceEnd = name => {
 		      _fog.SetActive(false);

@@ -11,11 +11,12 @@ public class FossilOilComponent : MonoBehaviour
     private Rectangle _rectangle;
 
     /// <summary>
-    /// Init is never called here, so BehaviourAfterDead is only hooked if Init runs elsewhere.
+    /// Init is called here, so BehaviourAfterDead is hooked when the component is attached.
     /// </summary>
     public static void AttachToZombie(Zombie zombie)
     {
         FossilOilComponent ret = zombie.gameObject.AddComponent<FossilOilComponent>();
+        ret.Init();
         zombie.delegateOnActiveFlase += () =>
         {
             Destroy(ret);
@@ -65,19 +66,19 @@ public class FossilOilComponent : MonoBehaviour
     /// </summary>
     private void BehaviourAfterDead(BeAttackType type)
     {
-        if (zombie.beAttackType == BeAttackType.Flame)
+        if (type == BeAttackType.Flame)
         {
             ScopeDamage();
         }
     }
 
     /// <summary>
-    /// Deals 1 damage to every zombie within half the rectangle width, including itself, because
-    /// the list is not filtered.
+    /// Deals 1 damage to every zombie within half the rectangle width. It walks a copy of the list,
+    /// as a zombie this kills leaves the list.
     /// </summary>
     private void ScopeDamage()
     {
-        List<Zombie> zombieList = ZombieSystemManager.instance.zombieList;
+        List<Zombie> zombieList = new List<Zombie>(ZombieSystemManager.instance.zombieList);
         foreach (Zombie zombieTemp in zombieList)
         {
             if (GetDistanceBetween(transform.position,zombieTemp.transform.position) <= rectangle.Size.x/2)
