@@ -204,9 +204,12 @@ public class GamerInfoUI : MonoBehaviour
             {
                 SoundManager.GetInstance().Play("button", 1.0f);
                 // The bind button makes the name input's cursor visible and stores the currently
-                // shown name as the nickname.
+                // shown name as the nickname when it is valid.
                 nameInput.isCursoVisiable = true;
-                UserInformation.nickName = userName.text;
+                if (CheckNameIllegal())
+                {
+                    UserInformation.nickName = userName.text;
+                }
             });
 
         // The popup hides before the achievement window opens so the two are not stacked.
@@ -288,7 +291,10 @@ public class GamerInfoUI : MonoBehaviour
     public void Hide()
     {
         TopBarView.instance.CheckAchievement();
-        UserInformation.nickName = userName.text;
+        if (CheckNameIllegal())
+        {
+            UserInformation.nickName = userName.text;
+        }
         SoundManager.GetInstance().Play("back", 1.0f);
         nameInput.isCursoVisiable = false;
         // Uses the _mask field directly, so the mask property must have been read first, which
