@@ -31,6 +31,8 @@ public class GeminiComponent : MonoBehaviour
     void OnDestroy()
     { 
         zombie.delegateDead -= DeadAction;
+        ZombieGeminiControl.GeminiAList.Remove(this);
+        ZombieGeminiControl.GeminiBList.Remove(this);
     }
 
     /// <summary>
