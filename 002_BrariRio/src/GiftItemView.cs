@@ -17,8 +17,8 @@ public class GiftItemView:MonoBehaviour
 	{
 		giftItem=item;
 
-		// The amount label is fixed text and does not come from item.Amount.
-		giftName.text="x 1000";
+		// The amount label comes from item.Amount.
+		giftName.text="x "+item.Amount;
 		sender.text=item.SenderName+"SENDER";
 
 		description.text=item.Description;
