@@ -96,6 +96,10 @@ namespace Tests
 			UserInformation.diamond = 5;
 
 			Frames.Tap(w.claimAllBt);
+			// A gift's own claim while the claim-all animation runs adds nothing more.
+			w.claimAllBt.transform.position = Vector3.zero;
+			w.giftList[0].SetActive(true);
+			Frames.Tap(w.giftList[0].GetComponent<GiftItemView>().claimBt);
 			Assert.True(EngineHost.RunUntil(() => gifts.Count == 0, 200));
 			Assert.Equal(400, UserInformation.coins);
 			Assert.Equal(12, UserInformation.diamond);

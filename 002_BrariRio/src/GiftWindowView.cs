@@ -12,6 +12,7 @@ public class GiftWindowView:MonoBehaviour
 	 
 	private List<GiftItem> _giftItems;
 	private List<GiftItemView>_giftItemsView;
+	private bool _claimingAll;
 
 	private static GiftWindowView _instance;
 	/// <summary>
@@ -45,9 +46,11 @@ public class GiftWindowView:MonoBehaviour
 		transform.Find("TitleBar/Title").GetComponent<NativeTextSprite>().text=StaticData.textSettings.TEXT_EMAILS;
 		claimAllBt.transform.Find("Text").GetComponent<NativeTextSprite>().text=StaticData.textSettings.TEXT_CLAIMALL;
 		claimAllBt.SetClickEvent(()=>{
+			if(_claimingAll) return;
 			SoundManager.GetInstance().Play("button",1f);
 			// The animation clears the lists only after its 0.5 s steps have finished, so taps on
-			// single items during that time still change _giftItems while the loop is reading it.
+			// this button and on single items are ignored while it runs.
+			_claimingAll=true;
 			StartCoroutine(GetGiftsAnimation());
 			NetworkCenter.ClaimAllGifts();
 		});
@@ -65,6 +68,11 @@ public class GiftWindowView:MonoBehaviour
 				_giftItemsView[i].giftName.text,new Vector2(0,_giftItemsView[i].transform.position.y));
 			yield return new WaitForSeconds(0.5f);
 		}
+		ClearClaimedGifts();
+	}
+
+	private void ClearClaimedGifts()
+	{
 		giftList.RemoveAll();
 		for(int i=0;i<_giftItemsView.Count;i++){
 			Destroy(_giftItemsView[i].gameObject);
@@ -74,6 +82,13 @@ public class GiftWindowView:MonoBehaviour
 		// Only the local count is reset here; the server claim is sent separately by the click
 		// handler.
 		UserInformation.giftCount=0;
+		_claimingAll=false;
+	}
+
+	private void OnDisable()
+	{
+		// Hiding stops the claim-all animation, but every gift was already credited and claimed.
+		if(_claimingAll) ClearClaimedGifts();
 	}
 
 	public void InitialGifts(List<GiftItem> gifts)
@@ -105,6 +120,7 @@ public class GiftWindowView:MonoBehaviour
 			// The lambda captures this iteration's item and clone, so each button removes its own
 			// entry.
 			item.claimBt.SetClickEvent(()=>{
+				if(_claimingAll) return;
 				UserInformation.AddResource(item.giftItem.Type,item.giftItem.Amount);
 				UserInformation.giftCount--;
 				giftList.RemoveItem(clone);
