@@ -121,6 +121,7 @@ public class GoodsItem : BaseMonoBehaviour
             {
                 discountDes.text = "仅需6折";
             }
+            discountDes.gameObject.SetActive(!string.IsNullOrEmpty(discountDes.text));
         }
         if (_goodsType == GoodsType.Package)
         {
