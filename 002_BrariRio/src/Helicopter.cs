@@ -29,6 +29,7 @@ public class Helicopter : BaseMonoBehaviour
 	public IEnumerator CoroutineOnAppear(Vector2 pos, float damage)
 	{
 		_damage = damage;
+		_beAttack = null;
 		transform.position = new Vector3(pos.x, pos.y, -130);
 		iTween.MoveTo(gameObject, iTween.Hash("path", GeneratePath(pos), "easetype", iTween.EaseType.linear,"time",9));
 		yield return new WaitForSeconds(1f);
@@ -40,7 +41,7 @@ public class Helicopter : BaseMonoBehaviour
 	}
 	
 	/// <summary>
-	/// Keeps the same target until the field is cleared; returns false only when there are no
+	/// Keeps the same target until it leaves the zombie list; returns false only when there are no
 	/// zombies.
 	/// </summary>
 	bool GetTargetZombie()
@@ -49,7 +50,7 @@ public class Helicopter : BaseMonoBehaviour
 		{
 			return false;
 		}
-		if(_beAttack == null)		{
+		if(_beAttack == null || !zombieList.Contains(_beAttack))		{
 
 			int number = Random.Range(0, zombieList.Count);
 			_beAttack = zombieList[number];
