@@ -95,7 +95,7 @@ public class ImeLoginWindow : MonoBehaviour
 		chooseHeroType.gameObject.SetActive(false);
 
 		// The bind-cancel and connection-cancel/fail events all drop back to guest sign-in and
-		// re-enable the start button. Nothing here unsubscribes them.
+		// re-enable the start button. OnDestroy unsubscribes them.
 		NetworkCenter.delegateBindAccountCancel += LogonOnGuest;
 		PlusPlugin.onConnectionCanceled += LogonOnGuest;
 		PlusPlugin.onConnectionFailed += LogonOnGuest;
@@ -287,6 +287,13 @@ public class ImeLoginWindow : MonoBehaviour
 	{
 		chooseHeroType.SetStartGameButtonTouch(true);
 		_logonType = LogonType.guset;
+	}
+
+	private void OnDestroy()
+	{
+		NetworkCenter.delegateBindAccountCancel -= LogonOnGuest;
+		PlusPlugin.onConnectionCanceled -= LogonOnGuest;
+		PlusPlugin.onConnectionFailed -= LogonOnGuest;
 	}
 	
 	public void Show ()
