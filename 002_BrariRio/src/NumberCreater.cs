@@ -37,9 +37,7 @@ public class NumberCreater : MonoBehaviour {
 		try {
 			if (_digits == null) {
 				InitialNumbers ();
-			}
-
-			if (_currValue == number) {
+			} else if (_currValue == number) {
 				return;
 			}
 
