@@ -130,7 +130,7 @@ public class ObstacleCreater : BaseMonoBehaviour {
                 // The sprite is placed so its bottom offset lands on the snapped cell.
                 obstacleWrapper.transform.position = new Vector3(_currentPosition.x - obstacle.bottomOffset.x, _currentPosition.y - obstacle.bottomOffset.y, -150);
                 effectRadius.transform.position = cellBg.transform.position + new Vector3(0, 0, -1);
-                if (!CheckCellsAvailable(_currentPosition)) {
+                if (!CheckCellsAvailable(_currentPosition - obstacle.bottomOffset)) {
                     _isEmpty = false;
                     s.meshWrapper.Color = Color.red;
                     cellBg.SetCellState(false);
