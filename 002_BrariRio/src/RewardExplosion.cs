@@ -113,6 +113,7 @@ public class RewardExplosion : MonoBehaviour
     private IEnumerator ShowMask()
     {
         mask.gameObject.SetActive(true);
+        _alpha = 0f;
          
         while (_alpha <= 0.7f)
         {
