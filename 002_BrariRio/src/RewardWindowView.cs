@@ -124,17 +124,18 @@ public class RewardWindowView : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The callback is cleared after it runs so a second Hide does not run it again.
+	/// The callback is cleared before it runs so a second Hide does not run it again.
 	/// </summary>
 	public void Hide()
 	{
 		isActive = false;
 		_mask.gameObject.SetActive(false);
 		gameObject.SetActive(false);
-		if(_eventOnOk != null)
-		{
-			_eventOnOk();
-		}
+		System.Action callBack = _eventOnOk;
 		_eventOnOk = null;
+		if(callBack != null)
+		{
+			callBack();
+		}
 	}
 }
