@@ -43,9 +43,9 @@ public class BaseButton: BaseMonoBehaviour
                 }
                 else
                 {
-                    // Stops the release bounce so shrinking starts from the current scale.
+                    // Stops the release bounce and shrinks from the Awake scale, so scales do not pile up.
                     iTween.Stop(gameObject);
-                    transform.localScale = new Vector3(transform.localScale.x * 0.8f, transform.localScale.y * 0.8f, 1);
+                    transform.localScale = new Vector3(_originalScale.x * 0.8f, _originalScale.y * 0.8f, 1);
                     if (GameGlobal.isBackEnable)
                         gameObject.transform.position += new Vector3(0, -2f, 0);
                     sprite.meshWrapper.Color = new Color(0.9f, 0.9f, 0.9f, 1);
@@ -70,8 +70,8 @@ public class BaseButton: BaseMonoBehaviour
                 }
                 else
                 {
-                    // 1.25 undoes the 0.8 shrink, since 0.8 × 1.25 = 1.
-                    iTween.ScaleBy(gameObject, iTween.Hash("amount", new Vector3(1.25f, 1.25f, 1), "time", 1f, "easetype", iTween.EaseType.easeOutElastic));
+                    // Springs back to the Awake scale, so a press and release always end at that size.
+                    iTween.ScaleTo(gameObject, iTween.Hash("scale", _originalScale, "time", 1f, "easetype", iTween.EaseType.easeOutElastic));
 
                     sprite.meshWrapper.Color = new Color(1, 1, 1, 1);
                     // Undoes the 2-unit drop; isBackEnable must not change between down and up or

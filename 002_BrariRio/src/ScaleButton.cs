@@ -16,7 +16,7 @@ public class ScaleButton : BaseMonoBehaviour
         this.touchableObject.SetDownEvent(w =>
         {
             iTween.Stop(this.gameObject);
-            this.transform.localScale = new Vector3(this.transform.localScale.x * 0.8f, this.transform.localScale.y * 0.8f, 1);
+            this.transform.localScale = new Vector3(_originalScale.x * 0.8f, _originalScale.y * 0.8f, 1);
 
             if (delegateDownEvent != null)
             {
@@ -26,8 +26,8 @@ public class ScaleButton : BaseMonoBehaviour
         });
         this.touchableObject.SetUpEvent(w =>
         {
-            // 0.8 * 1.25 = 1, so a press and release return to the scale held at press time.
-            iTween.ScaleBy(this.gameObject, iTween.Hash("amount", new Vector3(1.25f, 1.25f, 1), "time", 1f, "easetype", iTween.EaseType.easeOutElastic));
+            // Springs back to the Awake scale, so a press and release always end at that size.
+            iTween.ScaleTo(this.gameObject, iTween.Hash("scale", _originalScale, "time", 1f, "easetype", iTween.EaseType.easeOutElastic));
             if (delegateUpEvent != null)
             {
                 delegateUpEvent();
