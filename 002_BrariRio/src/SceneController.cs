@@ -505,6 +505,7 @@ public static class SceneController
 		MainThreadRunner.RunCoroutine(RoutineLoadAssets(onUpdate, toAssets,
 			() =>
 			{
+				NotifyCompleteLoading(from, to, attachedObject);
 				onDone();
 			}
 			)
