@@ -61,7 +61,8 @@ public class SlideList : MonoBehaviour {
 			if(directionY){
 				float delta = wrapper.position.y - wrapper.downPosition.y;
 				if(Mathf.Abs(delta)>100f){
-					int index = (int)delta%minDelta;
+					int index = (int)delta/(minDelta*2);
+					if(index == 0){ index = delta>0 ? 1 : -1; }
 					_currentIndex = _lastIndex-index;
 					if(_currentIndex<0){
 						_currentIndex = 0;
