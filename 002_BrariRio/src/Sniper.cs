@@ -65,6 +65,7 @@ public class Sniper : BaseMonoBehaviour {
             float h = Vector2.Distance(beAttack.Position, Position) / 100;
             lightLine.Position = (beAttack.Position + Position) / 2;
             lightLine.transform.localScale = new Vector3(1, h, 1);
+            lightLine.gameObject.SetActive(true);
             // Fire runs as a coroutine, so the cooldown stamp is taken on start, not on hit.
             if (Time.time - _lastFireTime > _obs.coolingTime) {
                 StartCoroutine(Fire());
