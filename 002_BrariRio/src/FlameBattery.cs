@@ -31,7 +31,9 @@ public class FlameBattery : BaseMonoBehaviour {
 			}
 			// Sound and animation change only when the cooling period ends.
 			if (_hasZombie) {
-				audio.Play();
+				if (!SoundManager.closeSound) {
+					audio.Play();
+				}
 				_clip.setSequence("attack", true);
 			} else {
 				audio.Stop();

@@ -66,8 +66,8 @@ public class SoundManager : MonoBehaviour
         audioSourcePool.FreeAll();
     }
 	/// <summary>
-	/// Mutes every pooled source, whether busy or free, along with the music, and stores the flag
-	/// in the player settings. The flag is not saved to disk here.
+	/// Mutes every pooled source, whether busy or free, and the loop source, along with the music,
+	/// and stores the flag in the player settings. The flag is not saved to disk here.
 	/// </summary>
 	public static void SetMute( bool isMute)
 	{
@@ -84,6 +84,10 @@ public class SoundManager : MonoBehaviour
 		foreach(AudioSource source in audioSourcePool.FreeList)
 		{
 			source.mute = isMute;
+		}
+		if(_instance != null)
+		{
+			_instance.audio.mute = isMute;
 		}
 		MusicManager.GetInstance().SetMute(isMute);
 	}

@@ -27,7 +27,9 @@ public class StopDevice : MonoBehaviour {
 
     private IEnumerator BeginStopAnimation() {
         _isAttack = true;
-        audio.Play();
+        if (!SoundManager.closeSound) {
+            audio.Play();
+        }
         _clip.setSequence("attack", true);
         foreach(Zombie zom in _obs.zombies) {
             zom.property.speed.value = 0;
