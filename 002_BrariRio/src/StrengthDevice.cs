@@ -47,20 +47,22 @@ public class StrengthDevice : BaseMonoBehaviour {
     }
 
     /// <summary>
-    /// Only devices already in the effect list are touched; this class never adds to it.
+    /// Boosts devices in range and records them in the effect list so the boost can be undone.
     /// </summary>
     private void Strengthen() {
-        foreach (Obstacle obs in _effectObstacles) {
-            if (obs == null) {
+        foreach (Obstacle obs in _obstacles) {
+            if (obs == null || obs == _obs) {
                 continue;
             }
             if (strengthenType == StrengthenType.Oil) {
                 if (Vector2.Distance(Position, obs.Position) < _obs.attackRegion) {
                     obs.coolingTime *= (_obs.damage / 100f);
+                    _effectObstacles.Add(obs);
                 }
             } else {
                 if (Vector2.Distance(Position, obs.Position) < _obs.attackRegion) {
                     obs.damage *= _obs.damage;
+                    _effectObstacles.Add(obs);
                 }
             }
         }
