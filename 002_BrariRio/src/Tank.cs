@@ -31,9 +31,9 @@ public class Tank : BaseMonoBehaviour {
     private void UpdateZombies() {
         List<Zombie> zombies = ZombieSystemManager.instance.zombieList;
         for (int i = 0; i < zombies.Count; i++) {
-            // Zombies at or beyond attackRegion are added and nearer ones are removed, so the
-            // tracked set is what lies outside the radius.
-            if (Vector2.Distance(transform.position, zombies[i].transform.position) >= _obs.attackRegion) {
+            // Zombies at or within attackRegion are added and farther ones are removed, so the
+            // tracked set is what lies inside the radius.
+            if (Vector2.Distance(transform.position, zombies[i].transform.position) <= _obs.attackRegion) {
                 if (!_zombies.Contains(zombies[i])) {
                     _zombies.Add(zombies[i]);
                     break;
