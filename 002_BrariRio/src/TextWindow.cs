@@ -68,6 +68,8 @@ public class TextWindow : MonoBehaviour {
 		else if((x + _width/2f)>427f){
 			x = 427f-_width/2f;
 		}
+		Utils.SetPosition(windowWrapper,new Vector2(x,p.y));
+		arrow.transform.position = new Vector3(p.x,p.y,arrow.transform.position.z);
 		if(down){
 			text.transform.localPosition = new Vector3(0,-10,-3f);
 		}
