@@ -22,6 +22,7 @@ public class ThrowBullet : Bullet {
 				GroundBulletHurt();
 				_hasMadeDamage = true;
 				gameObject.SetActive(false);
+				break;
 			}
 		}
 	}
