@@ -28,7 +28,7 @@ public class Timer  {
 	
 	public void Update()
 	{
-		if (_tricking && _curTime  < _triggerTime)
+		if (_tricking && _curTime  <= _triggerTime)
 		{
 			
 			_timeCount += Time.deltaTime ;
