@@ -333,6 +333,10 @@ public class TopBarView : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
+        if (_instance != this)
+        {
+            return;
+        }
         UserInformation.ResetDelegate();
     }
 }
