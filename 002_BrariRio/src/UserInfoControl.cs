@@ -29,6 +29,9 @@ public class UserInfoControl : MonoBehaviour {
 	#endregion
 
 	void ShowBindWindow(){
+		if (_bindWindow == null) {
+			_bindWindow = (GameObject)Instantiate (PrefabUserWindow);
+		}
 		_bindWindow.GetComponent<UserInfoWindowControl> ().Show ();
 	}
 
