@@ -72,6 +72,7 @@ namespace Tests
 			UserInformation.deviceList[(int)DevicesType.Cannon].Level = 5;
 			UserInformation.ProduceDevices(DevicesType.Cannon);
 			UserInformation.lastLoginDay = DateTime.Now.Ticks - (2 * TimeController.ADD_WP_SECONDS + 10) * TimeSpan.TicksPerSecond;
+			UserInformation.nickName = "Zed";
 			NetworkCenter.SaveData();
 			NetworkCenter.GetUserData();
 			NetworkCenter.hasInitialed = initialed;
@@ -80,6 +81,7 @@ namespace Tests
 			Assert.Equal(6, UserInformation.warPoint);
 			Assert.Equal(TimeController.ADD_WP_SECONDS - 10, UserInformation.wpRefreshTime, 1f);
 			Assert.Equal(5, UserInformation.GetDeviceAmount((int)DevicesType.Cannon));
+			Assert.Equal("Zed", UserInformation.nickName);
 		}
 
 		[Fact]

@@ -156,8 +156,9 @@ public class UserInformation
         {
             userID = user.UserId;
             nickName = user.NickName;
-            // Overwrites the server nick name on the previous line with the default text.
-            nickName = StaticData.textSettings.DEFAULT_NAME;
+            // Falls back to the default text when the server has no nick name.
+            if (string.IsNullOrEmpty(nickName))
+                nickName = StaticData.textSettings.DEFAULT_NAME;
 
             //初始化游戏资源
             coins = user.ResourceData.Coins;
