@@ -91,15 +91,15 @@ public class WeeklyRewardWindow : MonoBehaviour
 
         if (!UserInformation.hasGetBonus)
         {
-            // An out-of-range day falls back to day 1 so the slot index below stays valid; only
-            // days 1-7 have a slot.
-            if (UserInformation.logonDay <= 0 || UserInformation.logonDay > 30)
+            // A day outside the bonus table (1-14) falls back to day 1; days 8-14 reuse the seven
+            // slots, as LogonRewardView does.
+            if (UserInformation.logonDay <= 0 || UserInformation.logonDay > 14)
             {
                 Debug.LogError("Login Day Wrong!" + UserInformation.logonDay);
                 UserInformation.logonDay = 1;
             }
 
-            yield return StartCoroutine(_rewardsList[UserInformation.logonDay - 1].GetAnimation());
+            yield return StartCoroutine(_rewardsList[(UserInformation.logonDay - 1) % _rewardsList.Count].GetAnimation());
             var data = LoginBonusData.logonBonus[UserInformation.logonDay];
             RewardWindowView.GetInstance().ShowReward(data.bonusId, data.amount, null);
             UserInformation.AddResource((com.lantevan.shop.CommodityType) data.bonusId, data.amount);
