@@ -203,6 +203,7 @@ public class Zombie : BaseMonoBehaviour
             lifeMultiple = 1;
         }
 
+        property.life.value *= lifeMultiple;
         // Makes the current life the reset value, so a later property reset keeps it.
         property.life.initialValue = property.life.value;
         int speedMultiple = UnityEngine.Random.Range(1, 4);
