@@ -763,6 +763,7 @@ public class ZombieAppear
     void AttackWineBottle(Zombie zombie)
     {
         SpriteAnimation spriteAnimation = zombie.GetComponent<SpriteAnimation>();
+        bool middleHandlerAdded = false;
         zombie.delegateAttackAnimation = delegate(bool attackFront)
         {
             string endSequenceName;
@@ -793,8 +794,10 @@ public class ZombieAppear
 
             ZombieAttack zombieAttack = zombie.GetComponent<ZombieAttack>();
 
-            // Uses += inside a callback that runs on every attack, so each attack adds another
-            // handler and all of them fire on frame 3.
+            // The frame-3 handler is added on the first attack only and serves every later attack.
+            if (!middleHandlerAdded)
+            {
+            middleHandlerAdded = true;
             spriteAnimation.delegateSequenceMiddle += delegate(int index)
             {
 
@@ -833,6 +836,7 @@ public class ZombieAppear
 
 
             };
+            }
 
             spriteAnimation.delegateSequenceEnd = delegate(string name)
             {
