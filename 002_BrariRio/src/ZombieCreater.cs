@@ -6,6 +6,7 @@ using UnityEngine;
 public class ZombieCreater : MonoBehaviour {
     private ZombieSpot _zombieSpot;
     private bool flag = true;
+    private List<ZombieSpot> _earlierSpots = new List<ZombieSpot>();
 
     private void Start() {
         GamingUIControler.delegateOnStartGame += EventOnStartGame;
@@ -34,10 +35,13 @@ public class ZombieCreater : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the most recently created spot is stopped. In endless mode earlier spots are no longer
-    /// referenced here.
+    /// Stops every spot created this game. In endless mode earlier spots are kept in _earlierSpots.
     /// </summary>
     private void EventOnFinishGame() {
+        foreach (var spot in _earlierSpots) {
+            spot.StopGenerateZombie();
+        }
+        _earlierSpots.Clear();
         _zombieSpot.StopGenerateZombie();
     }
 
@@ -80,6 +84,7 @@ public class ZombieCreater : MonoBehaviour {
     private void AddNewSpot(int index) {
         var zombieSpot = new GameObject("ZombieSpot").AddComponent<ZombieSpot>();
         zombieSpot.BindGenerator(ZombieAppear.Instance.AppearZombieBySpot);
+        _earlierSpots.Add(_zombieSpot);
         _zombieSpot = zombieSpot;
         ZombieSpotInfo zombieSpotInfo = ZombieSystemManager.instance.GetZombieSpot(index);
         var temp = new SpotWaves();
