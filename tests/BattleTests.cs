@@ -193,6 +193,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void GroupsWithoutDelaySettingsEachGetTheirOwnAfterAGroupThatSpawnsNothing()
+		{
+			Frames.NewScene();
+			ZombieEvilMapEditor level = Level(0, 0, 1);
+			// The first wave: a group of none, then a group of one, and no delay settings.
+			ZombieGroup wave = level.zombieSettings.groups[0];
+			wave.appearPositionIndex.Add(0);
+			wave.zombieTypes.Add(ZombieType.Normal_0_1001);
+			wave.IDs.Add("10110011");
+			wave.amounts.Add(1);
+			wave.zombieAppearRate.Add(1);
+			wave.minDeltaTime.Clear();
+			wave.maxDeltaTime.Clear();
+			Battle(level);
+			List<Zombie> zombies = ZombieSystemManager.instance.zombieList;
+			PressStart();
+			Assert.True(EngineHost.RunUntil(() => zombies.Count == 1, 100));
+
+			// Once the second group has waited out its delay and its zombie is gone, the next wave comes.
+			EngineHost.RunFrames(120);
+			zombies[0].Hurt(100, BeAttackType.Normal, HurtSource.Gun);
+			Assert.True(EngineHost.RunUntil(() => zombies.Count == 1, 200));
+		}
+
+		[Fact]
 		public void HurtPastItsLifeKillsAZombieFreesItToItsPoolAndCountsTheKill()
 		{
 			Frames.NewScene();

@@ -146,7 +146,7 @@ public class ZombieSpot : MonoBehaviour {
             }
 
             // Groups without delay settings get 1 to 3 seconds added to the shared group data.
-            if (i >= currentGroup.minDeltaTime.Count) {
+            while (i >= currentGroup.minDeltaTime.Count) {
                 currentGroup.minDeltaTime.Add(1);
                 currentGroup.maxDeltaTime.Add(3);
             }
@@ -228,12 +228,13 @@ public class ZombieSpot : MonoBehaviour {
 			    yield return new WaitForSeconds(2f);
 		    }
 
-            // After each group the wave set is queued again and its first wave removed, so the
-            // next run uses the following wave.
-            ZombieEndlessMode.AddGroup(wave);
-            _addWaveSuccess = true;
-            wave.waves.RemoveAt(0);
         }
+
+        // After each group the wave set is queued again and its first wave removed, so the
+        // next run uses the following wave.
+        ZombieEndlessMode.AddGroup(wave);
+        _addWaveSuccess = true;
+        wave.waves.RemoveAt(0);
 	}
 
     void CountNum() {
