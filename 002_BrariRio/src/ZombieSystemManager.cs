@@ -285,11 +285,13 @@ public class ZombieSystemManager : MonoBehaviour {
  
             List<Obstacle> workableObstacle = new List<Obstacle>();
 
-            // A change in obstacle count resets the shared target index.
+            // A change in obstacle count resets the shared and every zombie's target index, so no
+            // stored index passes the end of a shorter list.
             if (map.GetObstacles().Count != obstacleCount)
             {
                 obstacleCount = map.GetObstacles().Count;
                 targetIndex = 0;
+                targetIndexDic.Clear();
             }
             
             if(!targetIndexDic.ContainsKey(zombie))
