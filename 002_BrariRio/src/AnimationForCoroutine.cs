@@ -247,19 +247,19 @@ public class AnimationForCoroutine:MonoBehaviour
         text = " " + text;
         var finalText = text;
         var count = 0;
-        var num = 0;
+        var lastSpace = 0;
          char[] characters=text.ToCharArray();
          for (var i = 0; i < characters.Length; i++)
                  {
                      if (Char.IsWhiteSpace(characters[i])) {
                          if (i > length*(count+1))
                          {
-                             // num already includes earlier inserts via count, so the position
-                             // refers to finalText, not text.
-                             finalText=finalText.Insert(num, "\n");
+                             // lastSpace already includes earlier inserts via count, so the
+                             // position refers to finalText, not text.
+                             finalText=finalText.Insert(lastSpace, "\n");
                              count++;
                          }
-                         num =i+ count;
+                         lastSpace =i+ count;
 
                      }
                  }
@@ -277,7 +277,7 @@ public class AnimationForCoroutine:MonoBehaviour
         var text = textSprite.text+" ";
         var finalText = text;
         var count = 0;
-        var num = 0;
+        var lineStart = 0;
         char[] characters = text.ToCharArray();
         for (var i = 0; i < characters.Length; i++)
         {
@@ -286,16 +286,16 @@ public class AnimationForCoroutine:MonoBehaviour
                 finalText = finalText.Remove(i + count, 1);
                 finalText = finalText.Insert(i + count, "\n");
                 
-                num = i;
+                lineStart = i;
             }
-            else if (length < textSprite.CalculateWidth(num,i-num,0))
+            else if (length < textSprite.CalculateWidth(lineStart,i-lineStart,0))
             {
                 if (Char.IsWhiteSpace(characters[i]))
                 {
                     finalText = finalText.Remove(i+count, 1);
                     finalText = finalText.Insert(i + count, "\n");
                    
-                    num = i;
+                    lineStart = i;
                 }
                 else
                 {
@@ -307,7 +307,7 @@ public class AnimationForCoroutine:MonoBehaviour
                             finalText = finalText.Remove(i + count+1, 1);
                             finalText = finalText.Insert(i + count+1, "\n");
                             i++;
-                            num = i;
+                            lineStart = i;
                             continue;
                         }
                     }
@@ -315,7 +315,7 @@ public class AnimationForCoroutine:MonoBehaviour
                     // space does not.
                     finalText = finalText.Insert(i + count+1, "\n");
                     count++;
-                    num = i;
+                    lineStart = i;
                 }
 
             }
@@ -332,30 +332,30 @@ public class AnimationForCoroutine:MonoBehaviour
         var text = textSprite.text + " ";
         var finalText = text;
         var count = 0;
-        var num2 = -1;
-        var num = 0;
+        var lastBreak = -1;
+        var lineStart = 0;
         char[] characters = text.ToCharArray();
         for (var i = 0; i < characters.Length; i++)
         {
             if (Char.IsWhiteSpace(characters[i]))
             {
-                if (num2 >= 0 && length < textSprite.CalculateWidth(num, i - num, count))
+                if (lastBreak >= 0 && length < textSprite.CalculateWidth(lineStart, i - lineStart, count))
                 {
-                    // Replaces the previous space, num2, so the overflowing word moves to the next
-                    // line.
-                    finalText = finalText.Remove(num2, 1);
-                    finalText = finalText.Insert(num2, "\n");
-                    num = num2;
+                    // Replaces the previous space, lastBreak, so the overflowing word moves to the
+                    // next line.
+                    finalText = finalText.Remove(lastBreak, 1);
+                    finalText = finalText.Insert(lastBreak, "\n");
+                    lineStart = lastBreak;
                 }
-                num2 = i;
+                lastBreak = i;
             }
             else if (characters[i].Equals('&'))
             {
-                num2 = i;
-                finalText = finalText.Remove(num2, 1);
-                finalText = finalText.Insert(num2, "\n");
+                lastBreak = i;
+                finalText = finalText.Remove(lastBreak, 1);
+                finalText = finalText.Insert(lastBreak, "\n");
 
-                num = i;
+                lineStart = i;
             }
         }
         textSprite.text = finalText;
