@@ -52,17 +52,17 @@ public class ZombieGift : MonoBehaviour
 			_targetPosition = new Vector3(-49f, 216f, -171f);
 			// Integer division: amounts below 60 give scale 1, 60..89 give 2, and scale is capped
 			// at 2.
-			float num = amount / 30;
-			if (num > 2f)
+			float scale = amount / 30;
+			if (scale > 2f)
 			{
-				num = 2f;
+				scale = 2f;
 			}
-			else if (num < 1f)
+			else if (scale < 1f)
 			{
-				num = 1f;
+				scale = 1f;
 			}
 			_image.transform.up = base.transform.position - _targetPosition;
-			_image.transform.localScale = new Vector3(num, num, 1f);
+			_image.transform.localScale = new Vector3(scale, scale, 1f);
 			break;
 		}
 		case ZombieGiftType.gold:
@@ -71,9 +71,6 @@ public class ZombieGift : MonoBehaviour
 		}
 		_image.SetActive(value: true);
 		_amount = amount;
-		Camera2D instance = Camera2D.instance;
-		float num2 = instance.camera.orthographicSize * 2f / (float)instance.height;
-		float num3 = instance.camera.orthographicSize * 2f / (float)instance.width;
 		_giftType = giftType;
 		SetPath();
 	}
@@ -116,18 +113,18 @@ public class ZombieGift : MonoBehaviour
 
 	private void SetPath()
 	{
-		float num = 0.8f;
+		float time = 0.8f;
 		// Souls take a single randomised path straight to the display; box and gold first drop 50
 		// units with a bounce.
 		if (_giftType == ZombieGiftType.Soul)
 		{
-			num = 1.5f;
-			_path[0] = new Vector3(UnityEngine.Random.Range(base.transform.position.x - 200f, base.transform.position.x + 200f), base.transform.position.y + (float)UnityEngine.Random.Range(-80, 80), base.transform.position.z);
+			time = 1.5f;
+			_path[0] = new Vector3(UnityEngine.Random.Range(base.transform.position.x - 200f, base.transform.position.x + 200f), base.transform.position.y + UnityEngine.Random.Range(-80, 80), base.transform.position.z);
 			_path[1] = _targetPosition;
 		}
 		else
 		{
-			num = 0.8f;
+			time = 0.8f;
 			_path[0] = base.transform.position;
 			_path[1] = new Vector3(base.transform.position.x, base.transform.position.y - 50f, base.transform.position.z);
 		}
@@ -137,7 +134,7 @@ public class ZombieGift : MonoBehaviour
 		}
 		else
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash("path", _path, "easetype", iTween.EaseType.easeOutBounce, "time", num, "oncomplete", "EndOfItweenOne"));
+			iTween.MoveTo(base.gameObject, iTween.Hash("path", _path, "easetype", iTween.EaseType.easeOutBounce, "time", time, "oncomplete", "EndOfItweenOne"));
 		}
 	}
 }
