@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 21, 25 and 28: gift codes and ads against the ad server stand-in, and the log file.</summary>
+	/// <summary>Gift codes and ads against the ad server stand-in, and the log file.</summary>
 	public class AdsTests
 	{
 		static NativeTextSprite Text(Transform root, string path)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 17: the battle's end, the paid revive, rewards and the level-up.</summary>
+	/// <summary>The battle's end, the paid revive, rewards and the level-up.</summary>
 	public class BattleEndTests
 	{
 		/// <summary>The server stand-in and a player signed in under a new guid; his uid.</summary>

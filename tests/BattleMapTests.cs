@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 12 and 13: the battle grid of a level and the zombies' shortest paths over it.</summary>
+	/// <summary>The battle grid of a level and the zombies' shortest paths over it.</summary>
 	public class BattleMapTests
 	{
 		[Fact]

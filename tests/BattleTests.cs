@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 12 and 13: the battle's map and paths, its start, the waves and the zombies.</summary>
+	/// <summary>The battle's map and paths, its start, the waves and the zombies.</summary>
 	public class BattleTests : System.IDisposable
 	{
 		public void Dispose() { ComboViewer.duringSkillTime = false; }
@@ -86,7 +86,7 @@ namespace Tests
 			PrefabAssetManager.Bind(prefabs);
 			new GameObject("MusicManager", typeof(AudioSource)).AddComponent<MusicManager>();
 			new GameObject("SoundManager").AddComponent<SoundManager>();
-			// The combo display is job 14's: a running skill keeps kills out of it.
+			// A running skill keeps kills out of the combo display, which FightTests cover.
 			ComboViewer.duringSkillTime = true;
 
 			GameGlobal.isTest = false;

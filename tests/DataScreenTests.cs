@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 18, 19 and 20: achievements, daily tasks and the login bonus pay what their tables say, once.</summary>
+	/// <summary>Achievements, daily tasks and the login bonus pay what their tables say, once.</summary>
 	public class DataScreenTests
 	{
 		/// <summary>The boot and common bundles loaded as the boot object loads them, a new player,

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 8, 9, 11, 22 and 30: the rules the game reads from its data bundle and its Names table.</summary>
+	/// <summary>The rules the game reads from its data bundle and its Names table.</summary>
 	public class DataTests
 	{
 		/// <summary>A fresh scene with the data bundle bound as the boot list binds it, a new player, and

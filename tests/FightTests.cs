@@ -128,7 +128,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>Jobs 14-16: firing, the combo, devices in battle and the boss.</summary>
+	/// <summary>Firing, the combo, devices in battle and the boss.</summary>
 	public class FightTests
 	{
 		[Fact]

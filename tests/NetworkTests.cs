@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 3 to 6: the game-server connection, sign-in, cloud saves and the version check.</summary>
+	/// <summary>The game-server connection, sign-in, cloud saves and the version check.</summary>
 	public class NetworkTests
 	{
 		/// <summary>A message type no factory knows, so the server reads it and answers nothing.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 26: the notices web page window, opened by a WebViewButton and closed by its own button.</summary>
+	/// <summary>The notices web page window, opened by a WebViewButton and closed by its own button.</summary>
 	public class NoticesTests
 	{
 		/// <summary>What the NoticesWindow prefab holds, put in the prefab bundle under its path.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 10: IAPHelper against the phone's billing (it answers nothing unless the test
+	/// <summary>IAPHelper against the phone's billing (it answers nothing unless the test
 	/// answers for it) and the game server's purchase check.</summary>
 	public class PurchaseTests
 	{

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 7, 23, 24: Home's page state and the back key, prefs, the notification switch, tutorial steps.</summary>
+	/// <summary>Home's page state and the back key, prefs, the notification switch, tutorial steps.</summary>
 	public class ScreensTests
 	{
 		/// <summary>A fresh scene with what the SoundManager and MusicManager prefabs would hold.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 27: Google sign-in through the phone's plus plug-in (it answers nothing unless the
+	/// <summary>Google sign-in through the phone's plus plug-in (it answers nothing unless the
 	/// test answers for it) and the account bind on the game server.</summary>
 	public class SocialTests
 	{

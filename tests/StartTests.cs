@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 1 and 2: the boot object starts the game; bundles load and unload with the scenes.</summary>
+	/// <summary>The boot object starts the game; bundles load and unload with the scenes.</summary>
 	public class StartTests
 	{
 		static string Url(string bundle)
@@ -36,7 +36,7 @@ namespace Tests
 			EngineHost.Step();
 			PlayerPrefs.DeleteKey(NetworkCenter.USER_DATA);
 			GameGlobal.Guid = System.Guid.NewGuid().ToString();
-			// This device has the USA pack already (its download is job 6's).
+			// This device has the USA pack already (NetworkTests download it).
 			StorageManager.SaveAssetsVersion(1, ResourceType.USA);
 			LoadingObjects();
 			new GameObject("Boot").AddComponent<GameBoot>();

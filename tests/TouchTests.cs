@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 29: touches reach TouchableObjects through TouchManager.DispatchEvent, which Camera2D.LateUpdate calls.</summary>
+	/// <summary>Touches reach TouchableObjects through TouchManager.DispatchEvent, which Camera2D.LateUpdate calls.</summary>
 	public class TouchTests
 	{
 		static TouchableObject Target(string name, float z, List<string> events, bool consumeDown = true)

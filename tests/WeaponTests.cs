@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 8: the weapon screen lists every gun, shows the one chosen and buys it.</summary>
+	/// <summary>The weapon screen lists every gun, shows the one chosen and buys it.</summary>
 	public class WeaponTests
 	{
 		[Fact]
