@@ -153,7 +153,7 @@ public static class TouchManager
         w.lastPosition = hitPoint;
     }
 
-    private static void DispatchUpEvent(int fingerId, Vector2 hitPoint)
+    private static void DispatchUpEvent(int fingerId, Vector2 hitPoint, bool click)
     {
         if (!_touchableMap.ContainsKey(fingerId))
             return;
@@ -168,11 +168,11 @@ public static class TouchManager
                 TouchableObject item = touchableObjects[i];
 
                 // Checked before NotifyUp clears the flag. Each pressed object gets its up handler
-                // first and then its click handler.
+                // first and then, unless the touch was cancelled, its click handler.
                 if (item.isPressed)
                 {
                     item.NotifyUp(w);
-                    if (item._touchClickDelegate != null)
+                    if (click && item._touchClickDelegate != null)
                     {
                         item._touchClickDelegate.Invoke(w);
                     }
@@ -203,25 +203,10 @@ public static class TouchManager
                     DispatchMoveEvent(touch.fingerId, TouchWrapper.GetTouchPositionByIndex(i));
                     break;
                 case TouchPhase.Ended:
-                    DispatchUpEvent(touch.fingerId, TouchWrapper.GetTouchPositionByIndex(i));
+                    DispatchUpEvent(touch.fingerId, TouchWrapper.GetTouchPositionByIndex(i), true);
                     break;
                 case TouchPhase.Canceled:
-                    if (_touchableMap.ContainsKey(touch.fingerId))
-                    {
-                        List<TouchableObject> canceledObjects = _touchableMap[touch.fingerId];
-                        TouchWrapper cw = _touchWrapperMap[touch.fingerId];
-                        cw.position = TouchWrapper.GetTouchPositionByIndex(i);
-                        if (_enableTouch)
-                        {
-                            for (int j = canceledObjects.Count - 1; j >= 0; j--)
-                            {
-                                if (canceledObjects[j].isPressed)
-                                    canceledObjects[j].NotifyUp(cw);
-                            }
-                        }
-                        canceledObjects.Clear();
-                        cw.lastPosition = cw.position;
-                    }
+                    DispatchUpEvent(touch.fingerId, TouchWrapper.GetTouchPositionByIndex(i), false);
                     break;
             }
 
