@@ -30,10 +30,10 @@ public class DynamicResources
 		
 	}
 
-	private static void ShowCheckVersionFailedDialog(Action<string> onStartDownload, Action onDone)
+	private static void ShowCheckVersionFailedDialog(Action retry)
 	{
 		ConfirmWindow.GetInstance ().ShowOptionalWindow (StaticData.textSettings.VERSION_CHECK_FAILED, () => {
-			CheckAndDownloadRussiaAsset(onStartDownload, onDone);
+			retry();
 		}, () => {
 			
 		});
@@ -90,7 +90,7 @@ public class DynamicResources
 					if(info == null)
 					{
 						Debug.LogError("AssetVersionInfo is null!");
-						ShowCheckVersionFailedDialog(onStartDownload, onDone);
+						ShowCheckVersionFailedDialog(() => CheckAndDownloadRussiaAsset(onStartDownload, onDone));
 					}
 					else
 					{
@@ -140,7 +140,7 @@ public class DynamicResources
 					if(info == null)
 					{
 						Debug.LogError("AssetVersionInfo is null!");
-						ConfirmWindow.GetInstance ().ShowOptionalWindow (StaticData.textSettings.VERSION_CHECK_FAILED, () => { CheckAndDownHalloweenAssets(onStartDownload, onDone); }, () => { });
+						ShowCheckVersionFailedDialog(() => CheckAndDownHalloweenAssets(onStartDownload, onDone));
 					}
 					else
 					{
@@ -181,7 +181,7 @@ public class DynamicResources
 					if(info == null)
 					{
 						
-						ConfirmWindow.GetInstance ().ShowOptionalWindow (StaticData.textSettings.VERSION_CHECK_FAILED, () => { CheckAndDownloadUSAAsset(onStartDownload, onDone); }, () => { });
+						ShowCheckVersionFailedDialog(() => CheckAndDownloadUSAAsset(onStartDownload, onDone));
 					}
 					else
 					{
