@@ -157,12 +157,16 @@ namespace Tests
 			PressStart();
 			Assert.True(EngineHost.RunUntil(() => zombies.Count == 1, 100));
 			Zombie zombie = zombies[0];
+			int lastNodes = 0;
+			zombie.GetComponent<AStarComponent>().delegateNextNodeIsNull = () => lastNodes++;
 			Assert.Equal(new[] { 20f, 0.08f }, new[] { zombie.property.life.value, zombie.property.speed.value });
 			// At the spot: centred on column 15, a row above the top row (14) and the spot's 20 more.
 			Assert.Equal(new Vector2(7, 260), zombie.Position);
 			Assert.True(EngineHost.RunUntil(() => zombies.Count == 2, 100));
 
 			Assert.True(EngineHost.RunUntil(() => zombie.zombieStatus == Zombie.ATTACK, 1000));
+			// Only taking the path's last node tells that no node follows.
+			Assert.Equal(1, lastNodes);
 			PathNode last = zombie.GetComponent<AStarComponent>().currentNode;
 			List<Vector2> wall = new List<Vector2>();
 			for (int k = 0; k < MapTool.WALL_POINT_GRID.GetLength(0); k++)

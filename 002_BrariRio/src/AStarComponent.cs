@@ -170,10 +170,10 @@ public class AStarComponent : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The null-node delegate fires only when the node is not null, despite its name.
+	/// The null-node delegate fires when no node follows, that is when the last node is taken.
 	/// </summary>
 	private void CheckNextNode (PathNode node) {
-	    if(node == null){
+	    if(node != null){
 		   return;
 		}
 		if(delegateNextNodeIsNull != null){
