@@ -202,6 +202,16 @@ namespace Tests
 			Assert.NotEmpty(near);
 			Assert.All(near, d => Assert.Equal(14f, d));
 			Assert.Empty(far);
+
+			// A missile-type bullet hurts each zombie within 100 units of it once and is spent.
+			BulletOfBattery missile = Fight.Bullet<BulletOfBattery>();
+			missile.bulletType = BulletOfBattery.BatteryType.Missile;
+			missile.transform.position = new Vector3(0, -380, 0);
+			missile.SetDamage(14, Vector2.zero);
+			missile.gameObject.SetActive(true);
+			EngineHost.Step();
+			Assert.Equal(new[] { 14f }, far);
+			Assert.False(missile.gameObject.activeSelf);
 		}
 
 		[Fact]

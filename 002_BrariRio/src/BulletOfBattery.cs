@@ -17,7 +17,7 @@ public class BulletOfBattery : BaseMonoBehaviour {
 	public float speed;
 	public GameObject explosionAnimation;
 
-	private float _radius;
+	private float _radius = 100;
 	private float damage = 1;
 	private List<Zombie> _zombieList;
 	private Vector2 _point;
@@ -54,8 +54,8 @@ public class BulletOfBattery : BaseMonoBehaviour {
 				}
 			}
 			break;
-		// Area damage to every zombie within the radius, then the bullet is spent; the radius is
-		// never set here, so it stays zero unless set elsewhere.
+		// Area damage to every zombie within the radius, 100 units as a Missile's splash, then the
+		// bullet is spent.
 		case BatteryType.Missile:
 			for (int i = 0; i < _zombieList.Count; i++) {
 				if (Vector2.Distance(Position, _zombieList[i].Center) < _radius) {
