@@ -149,6 +149,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ABatAtItsTargetHurtsTheHeroAsMuchASecondAtSixtyFramesAsAtThirty()
+		{
+			Fight.Battle(100101);
+			ZombieSystemManager.instance.aStar = new AStar(MapData.instance, 15, 31);
+			Zombie bat = Fight.Zombie(0, -390, new List<float>());
+			BlackBatComponent.AttachedTo(bat, new ZombieSpotInfo { rowNum = 0, colNum = 15 });
+			// Below its target from the start: it arrives at once, then stops bobbing at speed 0.
+			EngineHost.RunFrames(2);
+			bat.property.speed.value = 0;
+			EngineHost.Step();
+			float hurt = 0;
+			Action<float> onHurt = d => hurt += d;
+			GamingUIControler.delegateOnHeroHurt += onHurt;
+			try
+			{
+				EngineHost.frameTime = 1f / 60;
+				EngineHost.RunFrames(60);
+			}
+			finally
+			{
+				EngineHost.frameTime = 1f / 30;
+				GamingUIControler.delegateOnHeroHurt -= onHurt;
+			}
+			Assert.Equal(9 * bat.property.damage.value, hurt, 2);
+		}
+
+		[Fact]
 		public void KillsWithinTwoSecondsChainAndFillTheSkillEnergy()
 		{
 			Fight.Battle(100101);

@@ -121,9 +121,9 @@ public class BlackBatComponent : BaseMonoBehaviour {
 	   }
 	   Move();
 	   if(transform.position.y <= _targetPosition.y){
-		   // This hurts the hero every frame the bat is at or below the target height, so the
-		   // damage is frame-rate dependent.
-		   GamingUIControler.HeroHurt(zombie.property.damage.value * 0.3f);
+		   // While the bat is at or below the target height it hurts the hero by nine times its
+		   // damage a second, 0.3 a frame at 30 frames a second.
+		   GamingUIControler.HeroHurt(zombie.property.damage.value * 9f * Time.deltaTime);
 	   }
 	   // A bat that leaves the screen is killed with 1000 damage.
 	   if(zombie.Position.x < -600 || (zombie.Position.x > 600 || zombie.Position.y < -400)){
