@@ -82,6 +82,11 @@ namespace Tests
 			Assert.True(Frames.WaitFor(() => signedIn));
 			Assert.Equal(player, GameGlobal.Guid);
 			Assert.True(NetworkCenter.hasInitialed);
+
+			// A Facebook sign-out that comes while no screen listens still signs the player out.
+			NetWorkData.facebookLogin = 1;
+			UserInfoListeners.LogouFB();
+			Assert.Equal(0, NetWorkData.facebookLogin);
 		}
 	}
 }

@@ -22,12 +22,11 @@ public class UserInfoListeners {
 	}
 
 	/// <summary>
-	/// The sign-in state is reset only when a handler is subscribed, so with no listeners it stays
-	/// as it was.
+	/// The sign-in state is reset whether or not a handler is subscribed.
 	/// </summary>
 	public static void LogouFB(){
+		NetWorkData.facebookLogin = 0;
 		if (delegateUserLogoutFB != null) {
-			NetWorkData.facebookLogin = 0;
 			delegateUserLogoutFB.Invoke();
 		}
 	}
