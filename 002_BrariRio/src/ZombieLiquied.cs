@@ -30,14 +30,13 @@ public class ZombieLiquied : MonoBehaviour {
 
     IEnumerator LiquidAttack() {
         _count = 0;
-        // The count only advances while a handler is attached, so with no handler this loop spins
-        // without yielding.
+        // The ticks pass whether or not a handler is attached.
         while(_count < 10) {
             if (delegateOnCreate != null) {
                  delegateOnCreate();
-                _count++;
-                 yield return new WaitForSeconds(0.5f);
             }
+            _count++;
+            yield return new WaitForSeconds(0.5f);
         }
         // Alpha drops by 0.1 every 0.1 seconds, so the fade takes about one second over ten steps.
         while(_alpha > 0.0f) {
