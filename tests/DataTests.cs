@@ -112,18 +112,25 @@ namespace Tests
 
 			string cwd = Directory.GetCurrentDirectory(), dir = Directory.CreateTempSubdirectory().FullName;
 			Directory.CreateDirectory(Path.Combine(dir, "Assets/Scripts/Data/Names"));
+			string german = Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources/Data/DataSettings/German")).FullName;
 			try
 			{
 				Directory.SetCurrentDirectory(dir);
 				TextSettings.GenerateNames(SystemLanguage.English);
+				// A quote or a backslash in a cell stays text in the generated literal.
+				File.WriteAllText(Path.Combine(german, "Names.txt"), "name\ttext\nOK_BUTTON\tSay \"yes\" \\ no\n&&end");
+				TextSettings.GenerateNames(SystemLanguage.German);
 			}
 			finally
 			{
 				Directory.SetCurrentDirectory(cwd);
+				Directory.Delete(german, true);
 			}
 			string generated = File.ReadAllText(Path.Combine(dir, "Assets/Scripts/Data/Names/TextNamesEnglish.cs"));
+			string quoted = File.ReadAllText(Path.Combine(dir, "Assets/Scripts/Data/Names/TextNamesGerman.cs"));
 			Directory.Delete(dir, true);
 			Assert.Equal(File.ReadAllText(Path.Combine(Application.dataPath, "src/Data/Names/TextNamesEnglish.cs")), generated);
+			Assert.Contains("OK_BUTTON = \"Say \\\"yes\\\" \\\\ no\";", quoted);
 		}
 	}
 }

@@ -1322,12 +1322,11 @@ public class TextSettings{
 		// which the compiler ignores.
 		if(paramName.Trim().EndsWith("ARRAY")||paramName.EndsWith("array")){
 			// '#' separates array elements. For example, the text a#b becomes "a",\n"b", which the
-			// surrounding braces turn into new string[]{"a",\n"b"}.
-			text=text.Replace("#","\",\n\"");
+			// surrounding braces turn into new string[]{"a",\n"b"}. A '\' or '"' in the table is
+			// escaped first, so it stays text in the literal.
+			text=text.Replace("\\","\\\\").Replace("\"","\\\"").Replace("#","\",\n\"");
 
 
-			// The text goes between quotes without escaping, so a '"' or '\' in the table becomes
-			// part of the literal as-is.
 			return paramName+" = new string[]{\""+text+"\"};\n";
 		}
 		else if(paramName.Trim().EndsWith("ARRAYLIST")||paramName.EndsWith("arrayList")){
@@ -1338,8 +1337,8 @@ public class TextSettings{
 			return paramName+" = new string[][]{"+text+"};\n";
 			
 		}
-		// A plain name gives a single string literal, for example NAME = "text";. The text is not
+		// A plain name gives a single string literal, for example NAME = "text";. The text is
 		// escaped, just as in the array case.
-		return paramName+" = \""+text+"\";\n";
+		return paramName+" = \""+text.Replace("\\","\\\\").Replace("\"","\\\"")+"\";\n";
 	}
 }
