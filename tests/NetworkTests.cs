@@ -47,6 +47,12 @@ namespace Tests
 
 			NetworkCenter.BuyGun(102201);
 			Assert.True(Frames.WaitFor(() => GameServer.GameService.players.HasBought((int)uid, 102201)));
+
+			// A lost connection signs in again and then retries what was waiting on it.
+			bool retried = false;
+			NetworkCenter.delegateAfterReconnect = () => retried = true;
+			NetworkCenter.client.disconnect();
+			Assert.True(Frames.WaitFor(() => retried));
 		}
 
 		[Fact]

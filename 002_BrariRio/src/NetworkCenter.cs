@@ -1182,6 +1182,8 @@ public class NetworkCenter
 		                    {
 			if (message == null)
 			{
+				MainThreadRunner.Run(delegate
+				                     {
 				ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.NETWORK_ERROR, delegate
 				                                               {
 					MainThreadRunner.Run(delegate
@@ -1195,10 +1197,16 @@ public class NetworkCenter
 						Login(delegateLoginCallback, needShowMask, needLogonFacebook);
 					});
 				}, null);
+				});
 				return;
 			}
 			
-			delegateAfterReconnect = null;
+			// A login that did not set the retry leaves the one it found, so that a reconnect's
+			// login hands it on.
+			if(needReconnectCallback)
+			{
+				delegateAfterReconnect = null;
+			}
 
 			MainThreadRunner.Run(delegate
                                 {
